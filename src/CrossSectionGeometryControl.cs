@@ -10,7 +10,6 @@ using LANNOLOR.CrossSection.Data;
 using ThinkGeo.MapSuite.Core;
 using LANNOLOR.Projections;
 using DevExpress.XtraEditors;
-using Tools;
 
 namespace LANNOLOR.CrossSection.Gui
 {
