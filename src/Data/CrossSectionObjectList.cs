@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using LANNOLOR.UndoRedoManager;
@@ -149,6 +150,10 @@ namespace LANNOLOR.CrossSection.Data
         public void LoadFromFile()
         {
             XElement root = XDocument.Load(FilePath).Root;
+            if (root.Name != "CrossSections")
+            {
+                throw new InvalidDataException(string.Format("{0} is not a cross section file.", FilePath));
+            }
             List<CrossSectionObject> sections = root.Elements("CrossSection").Select(e => CrossSectionObject.FromXml(e, UndoRedoManager)).ToList();
             base.Clear();
             AddRange(sections);
