@@ -94,17 +94,17 @@ namespace LANNOLOR.CrossSection.Data
             }
             else
             {
-                int first = 0, last = RawPointList.Count - 1;
+                int first = 0, last = Points.Count - 1;
                 if (CSType == CrossSectionType.YZ)
                 {
-                    int i1 = RawPointList.FindIndex(p => p.Markers.Contains(1));
-                    int i3 = RawPointList.FindIndex(p => p.Markers.Contains(3));
+                    int i1 = Points.FindIndex(p => p.Markers.Contains(1));
+                    int i3 = Points.FindIndex(p => p.Markers.Contains(3));
                     first = i1 >= 0 ? i1 : first;
                     last = i3 >= 0 ? i3 : last;
                 }
                 for (int i = first; i <= last; i++)
                 {
-                    RawPoint p = RawPointList[i];
+                    RawPoint p = Points[i];
                     bed.Add(new OutlineVertex(p.X, p.Z + Datum, p.DistributedResistance));
                 }
             }
