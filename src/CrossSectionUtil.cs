@@ -6,6 +6,8 @@ using System.Windows.Forms;
 using LANNOLOR.Generic.MikeZero;
 using System.Diagnostics;
 using LANNOLOR.Mike1D.CrossSectionModule;
+using LANNOLOR.MapSuite.Core;
+using ThinkGeo.MapSuite.Core;
 
 namespace LANNOLOR.CrossSection.Gui
 {
@@ -113,6 +115,18 @@ namespace LANNOLOR.CrossSection.Gui
             string unitKey;
             EUMWrapper.eumGetItemUnitSeq((int)item, 1, out unitId, out unitKey);
             return unitId;
+        }
+
+        /// <summary>
+        /// Converts a point from the display (external) projection to the model (internal) one
+        /// when toModel, else back. With no projection the point is returned as it is.
+        /// </summary>
+        public static PointShape ProjectionConvert(PointShape p, bool toModel, PrjProjection proj)
+        {
+            if (proj == null)
+                return p;
+
+            return toModel ? proj.ConvertToInternalProjection(p) : proj.ConvertToExternalProjection(p);
         }
 
         /// <summary>
