@@ -168,6 +168,8 @@ namespace DevExpress.XtraEditors
                     break;
                 case NavigatorButtonType.Append:
                     source.AddNew();
+                    // The new row becomes current (Mono's AddNew leaves the position as it was).
+                    source.Position = source.Count - 1;
                     break;
                 case NavigatorButtonType.Remove:
                     // Like the other buttons, nothing to do on an empty list.
