@@ -17,6 +17,13 @@ namespace LANNOLOR.CrossSection.Gui
         private MSDataGridViewHelper _Helper;
         private bool _ValueParsed;
         private object _ParsedValue;
+        // Mono's grid commits in another order than .NET's: it parses the editor text itself, then
+        // raises CellValidating and CellValidated, then stores its parse, unconverted, even when
+        // nothing was typed. _OldValue is the value before that commit; see OnCellEndEdit.
+        private static readonly bool _IsMono = Type.GetType("Mono.Runtime") != null;
+        private object _OldValue;
+        private DataGridViewCellEventArgs _EditedCell;
+        private int _CellMoves;
         private Dictionary<DataGridViewTextBoxColumn, KeyValuePair<eumItem, eumUnit>> columnUnits;
         private Dictionary<DataGridViewTextBoxColumn, DataGridViewTextBoxColumn> unitRelevantColumns;
 
@@ -227,19 +234,21 @@ namespace LANNOLOR.CrossSection.Gui
             // negative row or column index.
             if (e.Cancel || e.RowIndex < 0 || e.ColumnIndex < 0)
                 return;
+            // The cached parse is cleared before each attempt, so a failed or cancelled edit never
+            // leaves a stale value for OnCellParsing, OnCellValidated or OnCellEndEdit to pick up.
+            _ValueParsed = false;
+            _ParsedValue = null;
+            _OldValue = this[e.ColumnIndex, e.RowIndex].Value;
             // Only a cell that is in edit mode and was changed by the user goes on to parse and
-            // raise the editing events, so tabbing through cells raises nothing.
-            if (!IsCurrentCellInEditMode || !IsCurrentCellDirty)
+            // raise the editing events, so tabbing through cells raises nothing. Mono never marks
+            // the cell dirty, so there the editor text is compared with the shown value.
+            bool dirty = _IsMono ? !object.Equals(CurrentCell.EditedFormattedValue, CurrentCell.FormattedValue) : IsCurrentCellDirty;
+            if (!IsCurrentCellInEditMode || !dirty)
                 return;
 
             bool accepted;
             try
             {
-                // The cached parse is cleared before each attempt, so a failed or cancelled edit
-                // never leaves a stale value for OnCellParsing or OnCellValidated to pick up.
-                _ValueParsed = false;
-                _ParsedValue = null;
-
                 accepted = AcceptEditedValue(e);
             }
             catch (Exception oe)
@@ -265,10 +274,12 @@ namespace LANNOLOR.CrossSection.Gui
         /// </summary>
         private bool AcceptEditedValue(DataGridViewCellValidatingEventArgs e)
         {
-            // e.FormattedValue 为datagridview的currenttext
+            // e.FormattedValue 为datagridview的currenttext; Mono passes its own parse of that text
+            // instead, so there the text is read from the cell.
+            object formattedValue = _IsMono ? CurrentCell.EditedFormattedValue : e.FormattedValue;
             if (CellValueValidating != null)
             {
-                MSDataGridViewCellValidatingEventArgs _ee = new MSDataGridViewCellValidatingEventArgs(e.ColumnIndex, e.RowIndex, e.FormattedValue);
+                MSDataGridViewCellValidatingEventArgs _ee = new MSDataGridViewCellValidatingEventArgs(e.ColumnIndex, e.RowIndex, formattedValue);
                 CellValueValidating(this, _ee);
                 if (_ee.Cancel)
                     return false;
@@ -276,13 +287,13 @@ namespace LANNOLOR.CrossSection.Gui
 
             DataGridViewCell cell = this[e.ColumnIndex, e.RowIndex];
             DataGridViewCellStyle style = cell.GetInheritedStyle(null, e.RowIndex, true);
-            DataGridViewCellParsingEventArgs pe = new DataGridViewCellParsingEventArgs(e.RowIndex, e.ColumnIndex, e.FormattedValue, cell.ValueType, style);
+            DataGridViewCellParsingEventArgs pe = new DataGridViewCellParsingEventArgs(e.RowIndex, e.ColumnIndex, formattedValue, cell.ValueType, style);
             // Parsing runs here, during validation, so the unit conversion and handlers see the
             // value before it is committed; the result is cached below and reused when the grid
             // parses again on commit.
             OnCellParsing(pe);
 
-            object newValue = pe.ParsingApplied ? pe.Value : cell.ParseFormattedValue(e.FormattedValue, style, null, null);
+            object newValue = pe.ParsingApplied ? pe.Value : cell.ParseFormattedValue(formattedValue, style, null, null);
             object oldValue = cell.Value;
             // A DBNull result, or a null over a null, counts as no change and cancels the edit.
             if (newValue is DBNull || (newValue == null && oldValue == null))
@@ -345,8 +356,9 @@ namespace LANNOLOR.CrossSection.Gui
         {
             // The flag is set only when AcceptEditedValue accepted a real change, so
             // CellValueEdited is raised once for each committed edit and never when focus just
-            // moves. It is cleared before the event is raised.
-            if (_ValueParsed)
+            // moves. It is cleared before the event is raised. Under Mono the value is not stored
+            // yet here, so OnCellEndEdit raises the event instead.
+            if (_ValueParsed && !_IsMono)
             {
                 _ValueParsed = false;
                 _ParsedValue = null;
@@ -355,6 +367,60 @@ namespace LANNOLOR.CrossSection.Gui
             }
 
             base.OnCellValidated(e);
+        }
+        #endregion
+
+        #region OnCellEndEdit
+        /// <summary>
+        /// Under Mono, puts back over the grid's own commit the value the edit leaves (the accepted,
+        /// unit-converted value or the old one), then raises CellValueEdited once it is stored; when
+        /// the commit comes from moving the current cell, only after the move, because handlers may
+        /// rebind the grid and Mono's move does not survive that.
+        /// </summary>
+        protected override void OnCellEndEdit(DataGridViewCellEventArgs e)
+        {
+            if (_IsMono)
+            {
+                DataGridViewCell cell = this[e.ColumnIndex, e.RowIndex];
+                object value = _ValueParsed ? _ParsedValue : _OldValue;
+                if (!object.Equals(cell.Value, value))
+                    cell.Value = value;
+                if (_ValueParsed)
+                {
+                    _ValueParsed = false;
+                    _ParsedValue = null;
+                    _EditedCell = e;
+                    if (_CellMoves == 0)
+                        RaiseEditedCell();
+                }
+            }
+
+            base.OnCellEndEdit(e);
+        }
+
+        /// <summary>
+        /// Counts the moves in progress, for OnCellEndEdit.
+        /// </summary>
+        protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+        {
+            _CellMoves++;
+            try
+            {
+                return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+            }
+            finally
+            {
+                if (--_CellMoves == 0)
+                    RaiseEditedCell();
+            }
+        }
+
+        private void RaiseEditedCell()
+        {
+            DataGridViewCellEventArgs e = _EditedCell;
+            _EditedCell = null;
+            if (e != null)
+                GV_OnCellValueEdited(e.RowIndex, e.ColumnIndex, true);
         }
         #endregion
 
