@@ -24,6 +24,7 @@ namespace LANNOLOR.CrossSection.Gui
         private object _OldValue;
         private DataGridViewCellEventArgs _EditedCell;
         private int _CellMoves;
+        private CurrencyManager _BoundManager;
         private Dictionary<DataGridViewTextBoxColumn, KeyValuePair<eumItem, eumUnit>> columnUnits;
         private Dictionary<DataGridViewTextBoxColumn, DataGridViewTextBoxColumn> unitRelevantColumns;
 
@@ -421,6 +422,37 @@ namespace LANNOLOR.CrossSection.Gui
             _EditedCell = null;
             if (e != null)
                 GV_OnCellValueEdited(e.RowIndex, e.ColumnIndex, true);
+        }
+        #endregion
+
+        #region OnDataBindingComplete
+        /// <summary>
+        /// Mono adds the rows of the data source without raising RowsAdded, on binding, on a list
+        /// reset and for an added item, so it is raised here for them.
+        /// </summary>
+        protected override void OnDataBindingComplete(DataGridViewBindingCompleteEventArgs e)
+        {
+            if (_IsMono)
+            {
+                // Subscribed again after each binding, so it runs after the grid's own handler.
+                if (_BoundManager != null)
+                    _BoundManager.ListChanged -= BoundManager_ListChanged;
+                _BoundManager = DataSource == null ? null : BindingContext[DataSource, DataMember] as CurrencyManager;
+                if (_BoundManager != null)
+                    _BoundManager.ListChanged += BoundManager_ListChanged;
+                if (RowCount > 0)
+                    OnRowsAdded(new DataGridViewRowsAddedEventArgs(0, RowCount));
+            }
+
+            base.OnDataBindingComplete(e);
+        }
+
+        private void BoundManager_ListChanged(object sender, ListChangedEventArgs e)
+        {
+            if (e.ListChangedType == ListChangedType.Reset && RowCount > 0)
+                OnRowsAdded(new DataGridViewRowsAddedEventArgs(0, RowCount));
+            else if (e.ListChangedType == ListChangedType.ItemAdded && e.NewIndex < RowCount)
+                OnRowsAdded(new DataGridViewRowsAddedEventArgs(e.NewIndex, 1));
         }
         #endregion
 
