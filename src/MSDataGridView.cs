@@ -13,6 +13,8 @@ namespace LANNOLOR.CrossSection.Gui
     public class MSDataGridView : DataGridView
     {
         private const int WM_CONTEXTMENU = 0x007B;
+        private const int WM_KEYDOWN = 0x0100;
+        private const int WM_KEYUP = 0x0101;
 
         private MSDataGridViewHelper _Helper;
         private bool _ValueParsed;
@@ -484,6 +486,25 @@ namespace LANNOLOR.CrossSection.Gui
                 return true;
 
             return base.ProcessKeyPreview(ref m);
+        }
+        #endregion
+
+        #region ProcessKeyEventArgs
+        /// <summary>
+        /// Copy and paste under Mono, whose grid starts editing the current cell on any letter key,
+        /// on key down and on key up, before OnKeyDown sees it.
+        /// </summary>
+        protected override bool ProcessKeyEventArgs(ref Message m)
+        {
+            KeyEventArgs pdata = new KeyEventArgs((Keys)(int)m.WParam | ModifierKeys);
+            if (_IsMono && (pdata.KeyCode == Keys.C || pdata.KeyCode == Keys.V))
+            {
+                // The key up of C or V, which can come after Ctrl is released, is dropped too.
+                if (m.Msg == WM_KEYUP || (m.Msg == WM_KEYDOWN && pdata.Control && _Helper.ProcessKeys(pdata)))
+                    return true;
+            }
+
+            return base.ProcessKeyEventArgs(ref m);
         }
         #endregion
 

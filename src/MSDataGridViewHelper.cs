@@ -125,6 +125,8 @@ namespace LANNOLOR.CrossSection.Gui
         {
             DataGridViewColumn column = _View.Columns[cellInfo.ColumnIndex];
             DataGridViewCell cell = _View[cellInfo.ColumnIndex, rowIndex];
+            // Mono's text box cells report object as their ValueType, whatever the column's.
+            Type valueType = column.ValueType ?? cell.ValueType;
 
             // setIgnore只为了从剪贴板粘贴而用的，对于从gridView复制时为false的情况
             if (setIgnore)
@@ -147,9 +149,9 @@ namespace LANNOLOR.CrossSection.Gui
             // Value types other than bool are parsed by the cell itself, with combo box display
             // text tried first. Bool and string fall through to DefParseCellInfo, and other
             // reference types become null unless they match a combo item.
-            if (cell.ValueType.IsSubclassOf(typeof(ValueType)))
+            if (valueType.IsSubclassOf(typeof(ValueType)))
             {
-                if (cell.ValueType != typeof(Boolean))
+                if (valueType != typeof(Boolean))
                 {
                     DataGridViewComboBoxCell comboCell = cell as DataGridViewComboBoxCell;
                     if (comboCell != null && ParseComboBoxCell(comboCell, cellInfo))
@@ -160,7 +162,7 @@ namespace LANNOLOR.CrossSection.Gui
                 }
             }
             else
-            if (cell.ValueType != typeof(String))
+            if (valueType != typeof(String))
             {
                 DataGridViewComboBoxCell comboCell = cell as DataGridViewComboBoxCell;
                 if (comboCell != null && ParseComboBoxCell(comboCell, cellInfo))
@@ -169,7 +171,7 @@ namespace LANNOLOR.CrossSection.Gui
                 return;
             }
 
-            DefParseCellInfo(cell.ValueType, cellInfo);
+            DefParseCellInfo(valueType, cellInfo);
         }
 
         protected override int AddPasteRowCore()
