@@ -129,7 +129,7 @@ namespace LANNOLOR.CrossSection.Gui
 				Controller.OnCrossSectionEditorCalled(this);
 				return;
 			}
-			MessageBox.Show(Resources.CrosseSection_FileDoesNotExist, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			MessageBox.Show(string.Format(Resources.CrosseSection_FileDoesNotExist, Pfs.FilePath), "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 		}
 
 		/// <summary>

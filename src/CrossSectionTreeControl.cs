@@ -436,9 +436,8 @@ namespace LANNOLOR.CrossSection.Gui
         }
 
         /// <summary>
-        /// The duplicate check uses the names passed in, with chainages equal within 1e-5. The new
-        /// object is created from the dialog's branch and topo values, which can differ when those
-        /// fields are editable.
+        /// The duplicate check uses the dialog's branch and topo values, with chainages equal within
+        /// 1e-5; the new object is created from the same values.
         /// </summary>
         private void showInsertCSDialog(string branchName, string topoID, bool branchReadOnly, bool topoReadonly)
         {
@@ -449,7 +448,7 @@ namespace LANNOLOR.CrossSection.Gui
 
             // Cross sections count as the same location when branch and topo match and the
             // chainages differ by less than 0.00001.
-            if (Pfs.Exists(v => v.BranchName == branchName && v.TopoID == topoID && Math.Abs(v.Chainage - dia.Chainage) < 0.00001))
+            if (Pfs.Exists(v => v.BranchName == dia.Branch && v.TopoID == dia.TopoID && Math.Abs(v.Chainage - dia.Chainage) < 0.00001))
             {
                 MessageBox.Show(Resources.CrossSectionTreeControl_InsertCrossSection);
                 return;
