@@ -27,6 +27,7 @@ namespace LANNOLOR.CrossSection.Gui
         private DataGridViewCellEventArgs _EditedCell;
         private int _CellMoves;
         private CurrencyManager _BoundManager;
+        private ToolTip _UnitToolTip;
         private Dictionary<DataGridViewTextBoxColumn, KeyValuePair<eumItem, eumUnit>> columnUnits;
         private Dictionary<DataGridViewTextBoxColumn, DataGridViewTextBoxColumn> unitRelevantColumns;
 
@@ -795,6 +796,37 @@ namespace LANNOLOR.CrossSection.Gui
             }
 
             base.OnCellToolTipTextNeeded(e);
+        }
+        #endregion
+
+        #region OnCellMouseEnter
+        /// <summary>
+        /// Mono's grid shows neither cell nor header tooltips and never raises
+        /// CellToolTipTextNeeded, so there a unit column's cell shows its unit tooltip from a
+        /// tooltip of the grid's own while the mouse is over it.
+        /// </summary>
+        protected override void OnCellMouseEnter(DataGridViewCellEventArgs e)
+        {
+            foreach (DataGridViewTextBoxColumn column in columnUnits.Keys)
+            {
+                if (_IsMono && column.Index == e.ColumnIndex)
+                {
+                    if (_UnitToolTip == null)
+                        _UnitToolTip = new ToolTip();
+                    System.Drawing.Point p = PointToClient(MousePosition);
+                    _UnitToolTip.Show(CrossSectionUtil.GetEumItemString(columnUnits[column].Key), this, p.X, p.Y + 20, 5000);
+                    break;
+                }
+            }
+
+            base.OnCellMouseEnter(e);
+        }
+
+        protected override void OnCellMouseLeave(DataGridViewCellEventArgs e)
+        {
+            if (_UnitToolTip != null)
+                _UnitToolTip.Hide(this);
+            base.OnCellMouseLeave(e);
         }
         #endregion
 
