@@ -1,8 +1,7 @@
 // Stand-in for the charting component's image export (Steema.TeeChart.Export) and printing
-// (Steema.TeeChart.Printing): a bitmap of the chart as drawn, and a print preview of it.
+// (Steema.TeeChart.Printing): a bitmap of the chart as drawn, and a preview of it on a page.
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.Drawing.Printing;
 using System.Windows.Forms;
 
 namespace Steema.TeeChart.Export
@@ -79,17 +78,28 @@ namespace Steema.TeeChart.Printing
         }
 
         /// <summary>
-        /// A modal print preview of the chart filling the page's margins.
+        /// A modal preview of the chart inside the 1 inch margins of a landscape Letter page
+        /// (1100 by 850 hundredths of an inch), scaled to the window. The page is drawn here, not
+        /// through a PrintDocument, which under Mono needs an installed printer.
         /// </summary>
         public void Preview()
         {
-            using (PrintDocument doc = new PrintDocument())
-            using (PrintPreviewDialog dialog = new PrintPreviewDialog())
+            using (Bitmap page = new Bitmap(1100, 850))
+            using (Form form = new Form())
             {
-                doc.DocumentName = chart.Text;
-                doc.PrintPage += (sender, e) => chart.Draw(e.Graphics, e.MarginBounds);
-                dialog.Document = doc;
-                dialog.ShowDialog(chart.FindForm());
+                using (Graphics g = Graphics.FromImage(page))
+                {
+                    g.Clear(Color.White);
+                    chart.Draw(g, new Rectangle(100, 100, 900, 650));
+                }
+                form.Text = "Print preview";
+                form.ClientSize = new Size(900, 700);
+                form.StartPosition = FormStartPosition.CenterParent;
+                form.ShowInTaskbar = false;
+                form.BackColor = Color.Gray;
+                form.Padding = new Padding(12);
+                form.Controls.Add(new PictureBox { Dock = DockStyle.Fill, Image = page, SizeMode = PictureBoxSizeMode.Zoom });
+                form.ShowDialog(chart.FindForm());
             }
         }
     }
