@@ -973,9 +973,9 @@ namespace LANNOLOR.CrossSection.Gui
             // 3). Any other key leaves without changes.
             int markNr = 1;
             if (e.KeyCode >= Keys.D1 && e.KeyCode <= Keys.D9)
-                markNr = e.KeyValue - (int)Keys.D0;
+                markNr = (int)e.KeyCode - (int)Keys.D0;
             else if (e.KeyCode >= Keys.NumPad1 && e.KeyCode <= Keys.NumPad9)
-                markNr = e.KeyValue - (int)Keys.NumPad0;
+                markNr = (int)e.KeyCode - (int)Keys.NumPad0;
             else
                 return;
 

@@ -197,7 +197,7 @@ namespace LANNOLOR.CrossSection.Tests
             Assert.Equal(new[] { 3 }, cs.Points[4].Markers);
         }
 
-        [Fact(Skip = "Under Mono KeyEventArgs.KeyValue keeps the modifier bits, so CrossSectionView.tChart1_KeyDown reads Ctrl+1 as marker 131073")]
+        [Fact]
         public void CtrlDigitRemovesTheMarkerFromTheSelectedVertex()
         {
             CrossSectionObject cs = Select("River1", 0);
