@@ -32,8 +32,8 @@ namespace LANNOLOR.CrossSection.Data
 
             // The outline: an open profile (YZ, between markers 1 and 3 when present) or the closed
             // shape as a polygon. Levels span its lowest to its highest point: Z + Datum for raw
-            // points (YZ, Trabulated), BottomLevel to BottomLevel + height (Rectangle) or
-            // + diameter (Round) as given.
+            // points (YZ, Trabulated), BottomLevel + Datum up by the height (Rectangle) or
+            // the diameter (Round).
             bool open = CSType == CrossSectionType.YZ;
             List<OutlineVertex> bed = BuildOutline();
             if (bed.Count < 2)
@@ -77,10 +77,10 @@ namespace LANNOLOR.CrossSection.Data
             List<OutlineVertex> bed = new List<OutlineVertex>();
             if (CSType == CrossSectionType.Rectangle)
             {
-                bed.Add(new OutlineVertex(0, BottomLevel, ResistanceValue));
-                bed.Add(new OutlineVertex(RectangleWidth, BottomLevel, ResistanceValue));
-                bed.Add(new OutlineVertex(RectangleWidth, BottomLevel + RectangleHeight, ResistanceValue));
-                bed.Add(new OutlineVertex(0, BottomLevel + RectangleHeight, ResistanceValue));
+                bed.Add(new OutlineVertex(0, BottomLevel + Datum, ResistanceValue));
+                bed.Add(new OutlineVertex(RectangleWidth, BottomLevel + Datum, ResistanceValue));
+                bed.Add(new OutlineVertex(RectangleWidth, BottomLevel + Datum + RectangleHeight, ResistanceValue));
+                bed.Add(new OutlineVertex(0, BottomLevel + Datum + RectangleHeight, ResistanceValue));
             }
             else if (CSType == CrossSectionType.Round)
             {
@@ -89,7 +89,7 @@ namespace LANNOLOR.CrossSection.Data
                 for (int k = 0; k < segments; k++)
                 {
                     double a = 2 * Math.PI * k / segments;
-                    bed.Add(new OutlineVertex(r * Math.Sin(a), BottomLevel + r - r * Math.Cos(a), ResistanceValue));
+                    bed.Add(new OutlineVertex(r * Math.Sin(a), BottomLevel + Datum + r - r * Math.Cos(a), ResistanceValue));
                 }
             }
             else
