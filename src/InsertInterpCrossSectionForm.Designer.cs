@@ -76,6 +76,7 @@ namespace LANNOLOR.CrossSection.Gui
             resources.ApplyResources(this.comboBoxBranch, "comboBoxBranch");
             this.comboBoxBranch.Name = "comboBoxBranch";
             this.comboBoxBranch.TextChanged += new System.EventHandler(this.comboBoxBranch_TextChanged);
+            this.comboBoxBranch.SelectedIndexChanged += new System.EventHandler(this.comboBoxBranch_TextChanged);
             // 
             // comboBoxTopoID
             // 
@@ -84,6 +85,7 @@ namespace LANNOLOR.CrossSection.Gui
             resources.ApplyResources(this.comboBoxTopoID, "comboBoxTopoID");
             this.comboBoxTopoID.Name = "comboBoxTopoID";
             this.comboBoxTopoID.TextChanged += new System.EventHandler(this.comboBoxTopoID_TextChanged);
+            this.comboBoxTopoID.SelectedIndexChanged += new System.EventHandler(this.comboBoxTopoID_TextChanged);
             // 
             // groupBox1
             // 
