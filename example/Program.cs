@@ -28,8 +28,8 @@ namespace CrossSectionHost
             fileMenu.DropDownItems.Add("Save &As...", null, (s, e) => Save(null));
             fileMenu.DropDownItems.Add("E&xit", null, (s, e) => Close());
             var editMenu = new ToolStripMenuItem("&Edit");
-            editMenu.DropDownItems.Add(new ToolStripMenuItem("&Undo", null, (s, e) => editor.Undo(), Keys.Control | Keys.Z));
-            editMenu.DropDownItems.Add(new ToolStripMenuItem("&Redo", null, (s, e) => editor.Redo(), Keys.Control | Keys.Y));
+            editMenu.DropDownItems.Add("&Undo", null, (s, e) => editor.Undo());
+            editMenu.DropDownItems.Add("&Redo", null, (s, e) => editor.Redo());
             menu.Items.AddRange(new ToolStripItem[] { fileMenu, editMenu });
             Controls.Add(editor);
             Controls.Add(menu);
