@@ -57,68 +57,15 @@ namespace LANNOLOR.CrossSection.Data
     /// The location line of a cross section; changes of the list are recorded for undo while the
     /// section's undo is enabled.
     /// </summary>
-    public class CoordinatePointList : List<CoordinatePoint>, ICrossSectionList
+    public class CoordinatePointList : UndoableList<CoordinatePoint>
     {
-        private readonly CrossSectionObject owner;
-
-        internal CoordinatePointList(CrossSectionObject owner)
+        internal CoordinatePointList(CrossSectionObject owner) : base(owner)
         {
-            this.owner = owner;
         }
 
-        public new void Add(CoordinatePoint item)
-        {
-            CoordinatePoint[] before = ToArray();
-            base.Add(item);
-            Record(before);
-        }
-
-        public new void Insert(int index, CoordinatePoint item)
-        {
-            CoordinatePoint[] before = ToArray();
-            base.Insert(index, item);
-            Record(before);
-        }
-
-        public new bool Remove(CoordinatePoint item)
-        {
-            CoordinatePoint[] before = ToArray();
-            bool removed = base.Remove(item);
-            if (removed)
-            {
-                Record(before);
-            }
-            return removed;
-        }
-
-        public new void Reverse()
-        {
-            CoordinatePoint[] before = ToArray();
-            base.Reverse();
-            Record(before);
-        }
-
-        public new void Clear()
-        {
-            CoordinatePoint[] before = ToArray();
-            base.Clear();
-            Record(before);
-        }
-
-        public object CreateItem()
+        public override object CreateItem()
         {
             return new CoordinatePoint(owner.Manager);
-        }
-
-        int ICrossSectionList.Add(object item)
-        {
-            Add((CoordinatePoint)item);
-            return Count - 1;
-        }
-
-        private void Record(CoordinatePoint[] before)
-        {
-            UndoSteps.RecordList(owner.Manager, owner.UndoEnabled, this, before);
         }
     }
 }

@@ -22,6 +22,79 @@ namespace LANNOLOR.CrossSection.Data
         int Add(object item);
     }
 
+    /// <summary>
+    /// A point list of a cross section whose changes are recorded for undo while the section's
+    /// undo is enabled.
+    /// </summary>
+    public abstract class UndoableList<T> : List<T>, ICrossSectionList
+    {
+        internal readonly CrossSectionObject owner;
+
+        internal UndoableList(CrossSectionObject owner)
+        {
+            this.owner = owner;
+        }
+
+        public new void Add(T item)
+        {
+            T[] before = ToArray();
+            base.Add(item);
+            Record(before);
+        }
+
+        public new void Insert(int index, T item)
+        {
+            T[] before = ToArray();
+            base.Insert(index, item);
+            Record(before);
+        }
+
+        public new bool Remove(T item)
+        {
+            T[] before = ToArray();
+            bool removed = base.Remove(item);
+            if (removed)
+            {
+                Record(before);
+            }
+            return removed;
+        }
+
+        public new void RemoveAt(int index)
+        {
+            T[] before = ToArray();
+            base.RemoveAt(index);
+            Record(before);
+        }
+
+        public new void Reverse()
+        {
+            T[] before = ToArray();
+            base.Reverse();
+            Record(before);
+        }
+
+        public new void Clear()
+        {
+            T[] before = ToArray();
+            base.Clear();
+            Record(before);
+        }
+
+        public abstract object CreateItem();
+
+        int ICrossSectionList.Add(object item)
+        {
+            Add((T)item);
+            return Count - 1;
+        }
+
+        private void Record(T[] before)
+        {
+            UndoSteps.RecordList(owner.Manager, owner.UndoEnabled, this, before);
+        }
+    }
+
     public class DataChangedEvengArgs : EventArgs
     {
         /// <summary>True when cross sections were added or removed.</summary>

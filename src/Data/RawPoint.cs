@@ -108,68 +108,15 @@ namespace LANNOLOR.CrossSection.Data
     /// The raw points of a cross section; changes of the list are recorded for undo while the
     /// section's undo is enabled.
     /// </summary>
-    public class RawPointList : List<RawPoint>, ICrossSectionList
+    public class RawPointList : UndoableList<RawPoint>
     {
-        private readonly CrossSectionObject owner;
-
-        internal RawPointList(CrossSectionObject owner)
+        internal RawPointList(CrossSectionObject owner) : base(owner)
         {
-            this.owner = owner;
         }
 
-        public new void Add(RawPoint item)
-        {
-            RawPoint[] before = ToArray();
-            base.Add(item);
-            Record(before);
-        }
-
-        public new void Insert(int index, RawPoint item)
-        {
-            RawPoint[] before = ToArray();
-            base.Insert(index, item);
-            Record(before);
-        }
-
-        public new bool Remove(RawPoint item)
-        {
-            RawPoint[] before = ToArray();
-            bool removed = base.Remove(item);
-            if (removed)
-            {
-                Record(before);
-            }
-            return removed;
-        }
-
-        public new void RemoveAt(int index)
-        {
-            RawPoint[] before = ToArray();
-            base.RemoveAt(index);
-            Record(before);
-        }
-
-        public new void Reverse()
-        {
-            RawPoint[] before = ToArray();
-            base.Reverse();
-            Record(before);
-        }
-
-        public object CreateItem()
+        public override object CreateItem()
         {
             return new RawPoint(owner.Manager);
-        }
-
-        int ICrossSectionList.Add(object item)
-        {
-            Add((RawPoint)item);
-            return Count - 1;
-        }
-
-        private void Record(RawPoint[] before)
-        {
-            UndoSteps.RecordList(owner.Manager, owner.UndoEnabled, this, before);
         }
     }
 }
