@@ -214,25 +214,26 @@ namespace LANNOLOR.CrossSection.Gui
             }
             if (e.Button.ButtonType == NavigatorButtonType.Append)
             {
-                using (var _ = Pfs.UndoRedoManager.CreateTransaction("Add cross section raw data"))
-                {
-                    ((LANNOLOR.UndoRedoManager.UndoTransaction)_).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
-
-                    AppendRow();
-                    e.Handled = true;
-                    FinishEdit();
-                }
+                EditInTransaction("Add cross section raw data", AppendRow);
+                e.Handled = true;
             }
             else if (e.Button.ButtonType == NavigatorButtonType.Remove)
             {
-                using (var _ = Pfs.UndoRedoManager.CreateTransaction("Delete cross section raw data"))
-                {
-                    ((LANNOLOR.UndoRedoManager.UndoTransaction)_).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
+                EditInTransaction("Delete cross section raw data", DeleteRow);
+                e.Handled = true;
+            }
+        }
 
-                    DeleteRow();
-                    e.Handled = true;
-                    FinishEdit();
-                }
+        /// <summary>
+        /// Runs one point edit of the navigator or the keys in its own undo transaction.
+        /// </summary>
+        private void EditInTransaction(string name, Action edit)
+        {
+            using (var _ = Pfs.UndoRedoManager.CreateTransaction(name))
+            {
+                ((LANNOLOR.UndoRedoManager.UndoTransaction)_).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
+                edit();
+                FinishEdit();
             }
         }
 
@@ -301,25 +302,13 @@ namespace LANNOLOR.CrossSection.Gui
             switch (e.KeyCode)
             {
                 case Keys.Delete:
-                    using (var _ = Pfs.UndoRedoManager.CreateTransaction("Delete cross section raw data"))
-                    {
-                        ((LANNOLOR.UndoRedoManager.UndoTransaction)_).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
-
-                        DeleteRow();
-                        e.Handled = true;
-                        FinishEdit();
-                    }
+                    EditInTransaction("Delete cross section raw data", DeleteRow);
+                    e.Handled = true;
                     break;
 
                 case Keys.Insert:
-                    using (var _ = Pfs.UndoRedoManager.CreateTransaction("Add cross section raw data"))
-                    {
-                        ((LANNOLOR.UndoRedoManager.UndoTransaction)_).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
-
-                        InsertRow();
-                        e.Handled = true;
-                        FinishEdit();
-                    }
+                    EditInTransaction("Add cross section raw data", InsertRow);
+                    e.Handled = true;
                     break;
 
                 default:
