@@ -1,33 +1,31 @@
+using System.IO;
 using System.Windows.Forms;
+using CrossSectionHost;
 using LANNOLOR.CrossSection.Gui;
-using LANNOLOR.SetupEditorEx.Gui;
 using Xunit;
 
 namespace LANNOLOR.CrossSection.Tests
 {
     public class StartTests
     {
-        private class Host : ILannolorSeEditorHost
-        {
-            public bool? Modified;
-            public void OnDataChanged(bool modified) { Modified = modified; }
-        }
-
         [Fact]
-        public void ControlStartsAsTheExampleHostStartsIt()
+        public void ExampleHostStartsWithoutAndWithAFileAndCloses()
         {
+            string file = Path.Combine(Path.GetTempPath(), "StartTests.xns11");
+            File.WriteAllText(file, "<CrossSections><CrossSection BranchName=\"R\" TopoID=\"T\" Chainage=\"0\" /></CrossSections>");
             using (var dialogs = new Dialogs())
             {
-                var control = new CrossSectionControl();
-                control.Host = new Host();
-                control.OnInitialUpdate();
-                Assert.True(control.OnNewDocument());
-                Assert.Empty(control.Pfs);
-                Assert.True(control.OnCloseDocument());
-                control.Dispose();
+                foreach (var name in new[] { null, file })
+                {
+                    var host = new HostForm(name);
+                    host.Show();
+                    Assert.Equal("Cross sections - " + (name == null ? "Untitled" : "StartTests.xns11"), host.Text);
+                    host.Close();
+                }
                 Application.DoEvents();
                 Assert.Empty(dialogs.Titles);
             }
+            File.Delete(file);
         }
 
         [Fact]
