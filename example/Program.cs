@@ -37,14 +37,14 @@ namespace CrossSectionHost
 
             editor.Host = this;
             editor.OnInitialUpdate();
+            editor.Controller.CrossSectionFilePathChanged += (s, e) => { filePath = editor.Pfs.FilePath; UpdateTitle(); };
             if (string.IsNullOrEmpty(file))
             {
                 editor.OnNewDocument();
             }
             else
             {
-                filePath = Path.GetFullPath(file);
-                editor.OnOpenDocument(filePath);
+                editor.OnOpenDocument(Path.GetFullPath(file));
             }
             UpdateTitle();
         }
@@ -66,8 +66,8 @@ namespace CrossSectionHost
             {
                 if (dialog.ShowDialog(this) != DialogResult.OK)
                     return;
-                filePath = dialog.FileName;
-                editor.OnOpenDocument(filePath);
+                editor.OnOpenDocument(dialog.FileName);
+                filePath = editor.Pfs.FilePath;
                 OnDataChanged(false);
             }
         }

@@ -214,6 +214,7 @@ namespace LANNOLOR.CrossSection.Gui
             this.Validate(true);
 
             this.Pfs.FilePath = filePath;
+            this.crossSectionGeneralControl1.SetData();
             this.Pfs.SaveToFile(filePath);
             // After a save the host is told the document is no longer modified.
             this.Host.OnDataChanged(false);

@@ -221,6 +221,7 @@ namespace LANNOLOR.CrossSection.Gui
 				{
 					MessageBox.Show(exception.ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					Pfs.Clear();
+					Pfs.UndoRedoManager.ClearHistory();
 					Pfs.FilePath = String.Empty;
 				}
 			}

@@ -182,6 +182,8 @@ namespace LANNOLOR.CrossSection.Tests
             Assert.Empty(control.Pfs);
             Assert.Equal(string.Empty, control.Pfs.FilePath);
             Assert.False(host.Modified);
+            control.Undo();
+            Assert.Empty(control.Pfs);
             control.Dispose();
         }
 

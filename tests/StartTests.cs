@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CrossSectionHost;
 using LANNOLOR.CrossSection.Gui;
@@ -26,6 +30,27 @@ namespace LANNOLOR.CrossSection.Tests
                 Assert.Empty(dialogs.Titles);
             }
             File.Delete(file);
+        }
+
+        [Fact]
+        public void HostTitleAndSaveFollowAFileTheGeneralPanelBrowsesTo()
+        {
+            string a = Path.Combine(Path.GetTempPath(), "StartTests-a.xns11"), b = Path.Combine(Path.GetTempPath(), "StartTests-b.xns11");
+            File.WriteAllText(a, "<CrossSections><CrossSection BranchName=\"A\" TopoID=\"T\" Chainage=\"0\" /></CrossSections>");
+            File.WriteAllText(b, "<CrossSections><CrossSection BranchName=\"B\" TopoID=\"T\" Chainage=\"0\" /></CrossSections>");
+            var host = new HostForm(a);
+            host.Show();
+            var general = Dialogs.Find<CrossSectionGeneralControl>(host, "crossSectionGeneralControl1");
+            var menu = (ContextMenuStrip)typeof(CrossSectionGeneralControl).GetField("crossSectionContextMenu1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(general);
+            IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+            using (new Dialogs(f => { f.ActiveControl.Text = b; All(f).OfType<Button>().Single(c => c.Text == "Open").PerformClick(); }))
+                menu.Items[0].PerformClick();
+            Assert.Equal("Cross sections - StartTests-b.xns11", host.Text);
+            string aText = File.ReadAllText(a);
+            ((ToolStripMenuItem)host.MainMenuStrip.Items[0]).DropDownItems[1].PerformClick();
+            Assert.Equal(aText, File.ReadAllText(a));
+            Assert.Contains("BranchName=\"B\"", File.ReadAllText(b));
+            host.Close();
         }
 
         [Fact]
