@@ -80,6 +80,11 @@ namespace LANNOLOR.CrossSection.Gui
 
             if (xns != null)
             {
+                // Mono's grid keeps its current row when a shorter list is set, and fails on it.
+                if (bindingSource1.DataSource != xns.Coordinates)
+                {
+                    bindingSource1.Position = 0;
+                }
                 bindingSource1.DataSource = xns.Coordinates;
                 bindingSource1.ResetBindings(false);
 

@@ -216,6 +216,28 @@ namespace LANNOLOR.CrossSection.Tests
             }
             Assert.Equal(5, Pfs.Count);
         }
+
+        [Fact]
+        public void EachGridGoesFromItsLastRowToAShorterSection()
+        {
+            CrossSectionObject a = Sec("River1", "T1", 0), b = Sec("River1", "T1", 500);
+            b.Points.RemoveRange(3, 2);
+            b.NoOfLevels = 1;
+            a.CalculateProcessedData();
+            b.CalculateProcessedData();
+            foreach (var cs in new[] { a, a, a, b, b })
+                cs.Coordinates.Add(new CoordinatePoint(Pfs.UndoRedoManager));
+            foreach (var (panel, name, rows) in new[] { ("dockPanelRawData", "rawDataGridView", 3), ("dockPanelGeometry", "copyPasteDataGridView1", 2), ("dockPanelProcessedData", "procDataGridView", 1) })
+            {
+                control.SelectCrossSection("River1", "T1", 0);
+                ShowPanel(panel);
+                var grid = Dialogs.Find<MSDataGridView>(control, name);
+                grid.CurrentCell = grid[0, grid.Rows.Count - 1];
+                control.SelectCrossSection("River1", "T1", 500);
+                Application.DoEvents();
+                Assert.Equal(rows, grid.Rows.Count);
+            }
+        }
     }
 
     /// <summary>Replaces the built-in bulk-editor plug-in (same Guid) under a deeper node path.</summary>
