@@ -125,8 +125,9 @@ namespace LANNOLOR.CrossSection.Gui
         {
             DataGridViewColumn column = _View.Columns[cellInfo.ColumnIndex];
             DataGridViewCell cell = _View[cellInfo.ColumnIndex, rowIndex];
-            // Mono's text box cells report object as their ValueType, whatever the column's.
-            Type valueType = column.ValueType ?? cell.ValueType;
+            // Mono's text box cells report object as their ValueType, whatever the column's, and
+            // its bound columns report none, so a bound column takes its property's type.
+            Type valueType = column.ValueType ?? ListBindingHelper.GetListItemProperties(_View.DataSource).Find(column.DataPropertyName, false)?.PropertyType ?? cell.ValueType;
 
             // setIgnore只为了从剪贴板粘贴而用的，对于从gridView复制时为false的情况
             if (setIgnore)
