@@ -168,8 +168,7 @@ namespace LANNOLOR.CrossSection.Gui
 
         /// <summary>
         /// Closes the transaction opened in PasteBegin, so a whole paste, rows added included,
-        /// undoes as one step. A paste cancelled after it began closes it the same way, keeping
-        /// what was already pasted.
+        /// undoes as one step.
         /// </summary>
         private void rawDataGridView_PasteEnd(object sender, EventArgs e)
         {
@@ -183,6 +182,15 @@ namespace LANNOLOR.CrossSection.Gui
             }
             _PasteTransaction.Dispose();
             _PasteTransaction = null;
+        }
+
+        /// <summary>
+        /// Takes back what a paste cancelled after it began changed, rows it added included, and
+        /// closes its transaction.
+        /// </summary>
+        private void rawDataGridView_PasteCancel(object sender, EventArgs e)
+        {
+            Pfs.CancelTransaction(ref _PasteTransaction);
         }
 
         /// <summary>
@@ -377,7 +385,7 @@ namespace LANNOLOR.CrossSection.Gui
             this.rawDataGridView.CellValueEdited += new MSDataGridViewCellEventHandler(this.rawDataGridView_CellValueEdited);
             this.rawDataGridView.PasteBegin += new System.EventHandler(this.rawDataGridView_PasteBegin);
             this.rawDataGridView.PasteEnd += new System.EventHandler(this.rawDataGridView_PasteEnd);
-            this.rawDataGridView.PasteCancel += new System.EventHandler(this.rawDataGridView_PasteEnd);
+            this.rawDataGridView.PasteCancel += new System.EventHandler(this.rawDataGridView_PasteCancel);
             this.rawDataGridView.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.rawDataGridView_DataError);
             this.rawDataGridView.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.rawDataGridView_CellFormatting);
             this.rawDataGridView.SelectionChanged += new System.EventHandler(this.rawDataGridView_SelectionChanged);

@@ -268,10 +268,20 @@ namespace LANNOLOR.CrossSection.Gui
             if (_PasteTransaction != null)
             {
                 _PasteTransaction.Dispose();
+                _PasteTransaction = null;
             }
 
             bindingSource1.ResetBindings(false);
             Controller.OnCrossSectionGeometryChanged(sender);
+        }
+
+        /// <summary>
+        /// Takes back what a paste cancelled after it began changed, rows it added included, and
+        /// closes its transaction.
+        /// </summary>
+        private void copyPasteDataGridView1_PasteCancel(object sender, EventArgs e)
+        {
+            Pfs.CancelTransaction(ref _PasteTransaction);
         }
 
         /// <summary>
@@ -564,6 +574,7 @@ namespace LANNOLOR.CrossSection.Gui
             this.copyPasteDataGridView1.CellValueEdited += new MSDataGridViewCellEventHandler(this.copyPasteDataGridView1_CellValueEdited);
             this.copyPasteDataGridView1.PasteBegin += new System.EventHandler(this.copyPasteDataGridView1_PasteBegin);
             this.copyPasteDataGridView1.PasteEnd += new System.EventHandler(this.copyPasteDataGridView1_PasteEnd);
+            this.copyPasteDataGridView1.PasteCancel += new System.EventHandler(this.copyPasteDataGridView1_PasteCancel);
             this.copyPasteDataGridView1.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.copyPasteDataGridView1_DataError);
             this.copyPasteDataGridView1.RowsAdded += new System.Windows.Forms.DataGridViewRowsAddedEventHandler(this.copyPasteDataGridView1_RowsAdded);
             this.copyPasteDataGridView1.KeyDown += new System.Windows.Forms.KeyEventHandler(this._dataGridView_KeyDown);

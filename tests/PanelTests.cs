@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
@@ -237,6 +238,39 @@ namespace LANNOLOR.CrossSection.Tests
                 Application.DoEvents();
                 Assert.Equal(rows, grid.Rows.Count);
             }
+        }
+
+        [Fact]
+        public void AFailedPasteLeavesTheDataAndTheUndoHistoryAsTheyWere()
+        {
+            var cs = Sec("River1", "T1", 500);
+            cs.Coordinates.Add(new CoordinatePoint(Pfs.UndoRedoManager));
+            control.SelectCrossSection("River1", "T1", 500);
+            ShowPanel("dockPanelRawData");
+            var raw = Dialogs.Find<MSDataGridView>(control, "rawDataGridView");
+            raw.CurrentCell = raw[1, 2];
+            raw.BeginEdit(true);
+            raw.EditingControl.Text = "-2";
+            raw.EndEdit();
+            string Data() => string.Join(";", cs.Points.Select(p => p.X + "," + p.Z).Concat(cs.Coordinates.Select(p => p.X + "," + p.Y)));
+            string before = Data();
+            using (var dialogs = new Dialogs())
+            {
+                foreach (var (panel, name) in new[] { ("dockPanelRawData", "rawDataGridView"), ("dockPanelGeometry", "copyPasteDataGridView1") })
+                {
+                    ShowPanel(panel);
+                    var grid = Dialogs.Find<MSDataGridView>(control, name);
+                    grid.CurrentCell = grid[0, grid.Rows.Count - 1];
+                    Clipboard.SetText("1\t2\n3\t4\nabc\t5");
+                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Control | Keys.V) });
+                }
+                Assert.Equal(new[] { "Paste error", "Paste error" }, dialogs.Titles);
+            }
+            Assert.Equal(before, Data());
+            control.Undo();
+            Assert.Equal(0, cs.Points[2].Z);
+            control.Redo();
+            Assert.Equal(-2, cs.Points[2].Z);
         }
     }
 

@@ -144,6 +144,25 @@ namespace LANNOLOR.CrossSection.Data
         }
 
         /// <summary>
+        /// Ends an open transaction and undoes it at once, so what it changed is taken back and
+        /// the undo stack is as before it; the redo stack then holds this transaction alone. The
+        /// notification makes even an empty transaction reach the undo stack, so the undo takes
+        /// back this one and no earlier. Does nothing when the transaction is null, and sets it to
+        /// null.
+        /// </summary>
+        public void CancelTransaction(ref IDisposable transaction)
+        {
+            if (transaction == null)
+            {
+                return;
+            }
+            PushTransactionEndNotification("Transaction");
+            transaction.Dispose();
+            transaction = null;
+            UndoRedoManager.Undo();
+        }
+
+        /// <summary>
         /// Replaces the sections by those of the file at FilePath. The undo history is cleared and
         /// the load itself is not recorded.
         /// </summary>
