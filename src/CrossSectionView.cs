@@ -682,9 +682,9 @@ namespace LANNOLOR.CrossSection.Gui
                 // always remain.
                 if (vertex >= 0 && current.Points.Count > 3)
                 {
-                    using (Pfs.UndoRedoManager.CreateTransaction("Delete cross section raw data"))
+                    try
                     {
-                        try
+                        using (Pfs.UndoRedoManager.CreateTransaction("Delete cross section raw data"))
                         {
                             // Same purpose as in the insert branch: the redraw that follows keeps
                             // the current axis range. The finally block resets the flag even if
@@ -701,10 +701,10 @@ namespace LANNOLOR.CrossSection.Gui
                             Controller.OnCurrentChanged(this);
                             Pfs.PushTransactionEndNotification("Transaction");
                         }
-                        finally
-                        {
-                            plotEditing = false;
-                        }
+                    }
+                    finally
+                    {
+                        plotEditing = false;
                     }
                 }
             }
@@ -749,13 +749,14 @@ namespace LANNOLOR.CrossSection.Gui
                             // is inserted.
                             double z = CrossSectionUtil.InterpolValueAtX(mouseX, prev.X, next.X, prev.Z, next.Z);
                             double resist = CrossSectionUtil.InterpolValueAtX(mouseX, prev.X, next.X, prev.DistributedResistance, next.DistributedResistance);
-                            using (Pfs.UndoRedoManager.CreateTransaction("Add cross section raw data"))
+                            try
                             {
-                                try
+                                using (Pfs.UndoRedoManager.CreateTransaction("Add cross section raw data"))
                                 {
-                                    // plotEditing stays true while Controller.OnCurrentChanged
-                                    // redraws the view. This stops ViewCrossSection from resetting
-                                    // the axes, so a zoomed view stays where the user is editing.
+                                    // plotEditing stays true until the transaction has ended and
+                                    // its DataChanged has redrawn the view. This stops
+                                    // ViewCrossSection from resetting the axes, so a zoomed view
+                                    // stays where the user is editing.
                                     plotEditing = true;
                                     (Pfs.UndoRedoManager.CurrentTransaction as LANNOLOR.UndoRedoManager.UndoTransaction).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
 
@@ -778,10 +779,10 @@ namespace LANNOLOR.CrossSection.Gui
                                     Controller.OnCurrentChanged(this);
                                     Pfs.PushTransactionEndNotification("Transaction");
                                 }
-                                finally
-                                {
-                                    plotEditing = false;
-                                }
+                            }
+                            finally
+                            {
+                                plotEditing = false;
                             }
                         }
                         break;
@@ -905,9 +906,9 @@ namespace LANNOLOR.CrossSection.Gui
             // no transaction is opened for it.
             if (currentMovingVertex < 0)
                 return;
-            using (Pfs.UndoRedoManager.CreateTransaction("Edit cross section raw data"))
+            try
             {
-                try
+                using (Pfs.UndoRedoManager.CreateTransaction("Edit cross section raw data"))
                 {
                     plotEditing = true;
                     (Pfs.UndoRedoManager.CurrentTransaction as LANNOLOR.UndoRedoManager.UndoTransaction).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
@@ -923,18 +924,18 @@ namespace LANNOLOR.CrossSection.Gui
                     Controller.OnCurrentChanged(this);
                     Pfs.PushTransactionEndNotification("Transaction");
                 }
-                finally
-                {
-                    // The drag state is cleared in finally, so a failed edit still ends the drag,
-                    // restores left-button zoom and hides the preview series.
-                    plotEditing = false;
-                    currentMovingVertex = -1;
-                    tChart1.Zoom.MouseButton = MouseButtons.Left;
-                    currentMovingVertexPoint.Visible = false;
-                    currentMovingVertexPoint.Clear();
-                    movingCrossSectionLine.Visible = false;
-                    movingCrossSectionLine.Clear();
-                }
+            }
+            finally
+            {
+                // The drag state is cleared in finally, so a failed edit still ends the drag,
+                // restores left-button zoom and hides the preview series.
+                plotEditing = false;
+                currentMovingVertex = -1;
+                tChart1.Zoom.MouseButton = MouseButtons.Left;
+                currentMovingVertexPoint.Visible = false;
+                currentMovingVertexPoint.Clear();
+                movingCrossSectionLine.Visible = false;
+                movingCrossSectionLine.Clear();
             }
         }
 

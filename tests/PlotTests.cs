@@ -236,5 +236,25 @@ namespace LANNOLOR.CrossSection.Tests
             Assert.Equal(4, marker[0].X);
             Assert.Equal(102, marker[0].Y);
         }
+
+        [Fact]
+        public void VertexEditsKeepTheZoomUntilAnotherSectionIsShown()
+        {
+            CrossSectionObject cs = Select("River1", 0);
+            chart.Zoom.ZoomPercent(150);
+            Menu("toolStripMenuItemDelete");
+            Click(Pixel(cs, 1));
+            Menu("toolStripMenuItemInsert");
+            Point a = Pixel(cs, 1), b = Pixel(cs, 2);
+            Click(new Point((a.X + b.X) / 2, (a.Y + b.Y) / 2));
+            Menu("toolStripMenuItemMove");
+            Mouse("OnMouseDown", a);
+            Mouse("OnMouseUp", new Point(a.X, a.Y - 20));
+            Assert.Equal(5, cs.Points.Count);
+            Assert.NotEqual(0, cs.Points[1].Z);
+            AssertAxes(1.2267, 6.7733, 100.6133, 103.3867);
+            Select("River1", 100);
+            AssertAxes(-0.04, 2.04, -0.04, 2.04);
+        }
     }
 }
