@@ -519,7 +519,20 @@ namespace LANNOLOR.CrossSection.Gui
                             if (cs.Points.Count <= 0)
                                 return;
 
+                            // Seen from the other end: the points in reverse order, X mirrored
+                            // so that it increases again, and the left and right markers (1 and
+                            // 3, 4 and 5) exchanged.
                             cs.Points.Reverse();
+                            double ends = cs.Points[0].X + cs.Points[cs.Points.Count - 1].X;
+                            cs.Points.ForEach(p =>
+                            {
+                                p.X = ends - p.X;
+                                foreach (int m in p.Markers.ToArray())
+                                {
+                                    p.Markers.Remove(m);
+                                    p.Markers.Add(m == 1 ? 3 : m == 3 ? 1 : m == 4 ? 5 : m == 5 ? 4 : m);
+                                }
+                            });
                             cs.WriteM1D();
                             cs.NeedReCalculateShape = true;
                         });

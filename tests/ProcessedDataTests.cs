@@ -193,5 +193,33 @@ namespace LANNOLOR.CrossSection.Tests
                 Assert.Equal(2, control.Pfs.Count);
             }
         }
+
+        [Fact]
+        public void InvertingRawDataMirrorsXSwapsTheMarkersAndKeepsTheProcessedData()
+        {
+            using (var form = new Form())
+            {
+                var control = Open(form, Section(0, "NoOfLevels='4'", "<Point X='10' Z='3' Markers='1'/><Point X='11' Z='1' Markers='4'/>"
+                    + "<Point X='12' Z='0' Markers='2'/><Point X='14' Z='2' Markers='5'/><Point X='16' Z='3' Markers='3'/>"));
+                CrossSectionObject cs = control.Pfs[0];
+                cs.CalculateProcessedData();
+                Func<string> table = () => string.Join(" ", cs.ProcessedData.Select(i => Math.Round(i.FlowArea, 6) + "/" + Math.Round(i.Width, 6) + "/" + Math.Round(i.Conveyance, 6)));
+                string before = table();
+                using (new Dialogs(f => f.BeginInvoke((Action)(() =>
+                {
+                    Dialogs.Find<CheckBox>(f, "checkBoxInvert").Checked = true;
+                    Dialogs.Find<ComboBox>(f, "comboBoxInvert").SelectedIndex = 2;
+                    Dialogs.Find<Button>(f, "buttonUpdate").PerformClick();
+                    Dialogs.Find<Button>(f, "buttonClose").PerformClick();
+                }))))
+                    new EditCrossSectionPlugin { Controller = control.Controller }.Run(control.Pfs);
+                Assert.Equal(new[] { 10, 3, 12, 2, 14, 0, 15, 1, 16, 3.0 }, cs.Points.SelectMany(p => new[] { p.X, p.Z }));
+                Assert.Equal(new[] { 1, 4, 2, 5, 3 }, cs.Points.Select(p => p.Markers.Single()));
+                Assert.Equal(before, table());
+                control.Undo();
+                Assert.Equal(new[] { 10, 3, 11, 1, 12, 0, 14, 2, 16, 3.0 }, cs.Points.SelectMany(p => new[] { p.X, p.Z }));
+                Assert.Equal(new[] { 1, 4, 2, 5, 3 }, cs.Points.Select(p => p.Markers.Single()));
+            }
+        }
     }
 }
