@@ -828,27 +828,13 @@ namespace LANNOLOR.CrossSection.Gui
                     return;
                 }
 
-                // This duplicate check uses the dialog's target chainage, which is disabled for
-                // branch and topo moves.
-                if (Pfs.Exists(v => v.BranchName == dia.ToBranch && v.TopoID == dia.ToTopoID && Math.Abs(v.Chainage - dia.ToChainage) < 0.00001))
-                {
-                    MessageBox.Show(Resources.CrossSectionTreeControl_InsertCrossSection);
+                var chainageNodes = MovedOrCopied(nodeUnderMouseCursor, dia, true);
+                if (chainageNodes == null)
                     return;
-                }
                 
                 using (var trans = Pfs.UndoRedoManager.CreateTransaction("Edit cross section"))
                 {
                     (trans as LANNOLOR.UndoRedoManager.UndoTransaction).TransactionEnd += new EventHandler<LANNOLOR.UndoRedoManager.Interface.UndoEventArgs<string>>(Pfs.OnUndoTransactionEnded_External);
-
-                    var chainageNodes = new List<ChainageNode>();
-                    foreach (var topo in ((BranchNode)nodeUnderMouseCursor.Tag).TopoList)
-                    {
-                        chainageNodes.AddRange(topo.ChainageList);
-                    }
-                    // With "Selected", only checked cross sections are moved; otherwise all of
-                    // them are.
-                    if (dia.SelectXnsType == SelectXnsType.Selected)
-                        chainageNodes.RemoveAll(cn => !cn.Pfs.IsSelected);
 
                     foreach (ChainageNode cn in chainageNodes)
                     {
@@ -875,19 +861,13 @@ namespace LANNOLOR.CrossSection.Gui
                     return;
                 }
 
-                if (Pfs.Exists(v => v.BranchName == dia.ToBranch && v.TopoID == dia.ToTopoID && Math.Abs(v.Chainage - dia.ToChainage) < 0.00001))
-                {
-                    MessageBox.Show(Resources.CrossSectionTreeControl_InsertCrossSection);
+                var chainageNodes = MovedOrCopied(nodeUnderMouseCursor, dia, true);
+                if (chainageNodes == null)
                     return;
-                }
                 
                 using (var trans = Pfs.UndoRedoManager.CreateTransaction("Edit cross section"))
                 {
                     (trans as LANNOLOR.UndoRedoManager.UndoTransaction).TransactionEnd += new EventHandler<LANNOLOR.UndoRedoManager.Interface.UndoEventArgs<string>>(Pfs.OnUndoTransactionEnded_External);
-
-                    var chainageNodes = new List<ChainageNode>(((TopoNode)nodeUnderMouseCursor.Tag).ChainageList.ToArray());
-                    if (dia.SelectXnsType == SelectXnsType.Selected)
-                        chainageNodes.RemoveAll(cn => !cn.Pfs.IsSelected);
 
                     foreach (ChainageNode cn in chainageNodes)
                     {
@@ -949,6 +929,32 @@ namespace LANNOLOR.CrossSection.Gui
                 Controller.CalcShapes(new CrossSectionObject[] { xns });
             
         }
+
+        /// <summary>
+        /// The cross sections a branch or topo move or copy takes, in a new list: all under the
+        /// node or, with "Selected", only the checked ones. Returns null after the duplicate
+        /// message when one of them, on the target branch and topo ID (a branch keeps each topo
+        /// ID), would land within 1e-5 of the chainage of a cross section that stays where it is;
+        /// a move takes its cross sections from their places, a copy leaves all in place.
+        /// </summary>
+        private List<ChainageNode> MovedOrCopied(TreeListNode node, CopyCrossSectionForm dia, bool move)
+        {
+            var chainageNodes = new List<ChainageNode>();
+            if (node.Level == 0)
+                ((BranchNode)node.Tag).TopoList.ForEach(topo => chainageNodes.AddRange(topo.ChainageList));
+            else
+                chainageNodes.AddRange(((TopoNode)node.Tag).ChainageList);
+            if (dia.SelectXnsType == SelectXnsType.Selected)
+                chainageNodes.RemoveAll(cn => !cn.Pfs.IsSelected);
+
+            if (chainageNodes.Exists(cn => Pfs.Exists(v => !(move && chainageNodes.Exists(m => m.Pfs == v)) && v.BranchName == dia.ToBranch
+                && v.TopoID == (node.Level == 0 ? cn.Pfs.TopoID : dia.ToTopoID) && Math.Abs(v.Chainage - cn.Pfs.Chainage) < 0.00001)))
+            {
+                MessageBox.Show(Resources.CrossSectionTreeControl_InsertCrossSection);
+                return null;
+            }
+            return chainageNodes;
+        }
         #endregion Rename
         #region copy
         private void copyToolStripMenuItem_Click(object sender, EventArgs e)
@@ -972,23 +978,14 @@ namespace LANNOLOR.CrossSection.Gui
                     return;
                 }
 
-                if (Pfs.Exists(v => v.BranchName == dia.ToBranch && v.TopoID == dia.ToTopoID && Math.Abs(v.Chainage - dia.ToChainage) < 0.00001))
-                {
-                    MessageBox.Show(Resources.CrossSectionTreeControl_InsertCrossSection);
+                var chainageNodes = MovedOrCopied(nodeUnderMouseCursor, dia, false);
+                if (chainageNodes == null)
                     return;
-                }
                 
                 using (var trans = Pfs.UndoRedoManager.CreateTransaction("Copy cross section"))
                 {
                     (trans as LANNOLOR.UndoRedoManager.UndoTransaction).TransactionEnd += new EventHandler<LANNOLOR.UndoRedoManager.Interface.UndoEventArgs<string>>(Pfs.OnUndoTransactionEnded_External);
 
-                    var chainageNodes = new List<ChainageNode>();
-                    foreach (var topo in ((BranchNode)nodeUnderMouseCursor.Tag).TopoList)
-                    {
-                        chainageNodes.AddRange(topo.ChainageList);
-                    }
-                    if (dia.SelectXnsType == SelectXnsType.Selected)
-                        chainageNodes.RemoveAll(cn => !cn.Pfs.IsSelected);
                     CrossSectionObject lastCso = null;
                     foreach (ChainageNode cn in chainageNodes)
                     {
@@ -1025,20 +1022,14 @@ namespace LANNOLOR.CrossSection.Gui
                     return;
                 }
 
-                if (Pfs.Exists(v => v.BranchName == dia.ToBranch && v.TopoID == dia.ToTopoID && Math.Abs(v.Chainage - dia.ToChainage) < 0.00001))
-                {
-                    MessageBox.Show(Resources.CrossSectionTreeControl_InsertCrossSection);
+                var chainageNodes = MovedOrCopied(nodeUnderMouseCursor, dia, false);
+                if (chainageNodes == null)
                     return;
-                }
                 
                 using (var trans = Pfs.UndoRedoManager.CreateTransaction("Copy cross section"))
                 {
                     (trans as LANNOLOR.UndoRedoManager.UndoTransaction).TransactionEnd += new EventHandler<LANNOLOR.UndoRedoManager.Interface.UndoEventArgs<string>>(Pfs.OnUndoTransactionEnded_External);
                     
-                    // The list is copied so that the loop does not iterate the topo's live list.
-                    var chainageNodes = new List<ChainageNode>(((TopoNode)nodeUnderMouseCursor.Tag).ChainageList.ToArray());
-                    if (dia.SelectXnsType == SelectXnsType.Selected)
-                        chainageNodes.RemoveAll(cn => !cn.Pfs.IsSelected);
                     CrossSectionObject lastCso = null;
                     foreach (ChainageNode cn in chainageNodes)
                     {

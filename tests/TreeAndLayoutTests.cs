@@ -208,5 +208,28 @@ namespace LANNOLOR.CrossSection.Tests
             Assert.Equal(width - 120, treePanel.Width);
             Assert.False(pluginTab());
         }
+
+        [Fact]
+        public void MovingATopoOrBranchIsRefusedOnlyWhereASectionThatStaysHoldsTheTarget()
+        {
+            Load("RiverA T0 50 a", "RiverA T1 0 b", "RiverA T1 100 c", "RiverB T1 100 d", "RiverB T2 300 e");
+            using (var dialogs = new Dialogs(f =>
+            {
+                Dialogs.Find<ComboBox>(f, "comboBoxToBranch").Text = "RiverA";
+                Dialogs.Find<ComboBox>(f, "comboBoxToTopoID").Text = "T1";
+                Dialogs.Find<Button>(f, "OK_Button").PerformClick();
+            }))
+            {
+                Action<TreeListNode> move = node =>
+                {
+                    Click(node, " ", MouseButtons.Right);
+                    tree.ContextMenuStrip.Items["renameToolStripMenuItem"].PerformClick();
+                };
+                move(Node("RiverA", "T0"));
+                move(Node("RiverB"));
+                Assert.Equal(new[] { "Move", "Move", "" }, dialogs.Titles);
+            }
+            Assert.Equal("RiverA(T1(0:b,50:a,100:c)),RiverB(T1(100:d),T2(300:e))", Render(tree.FindNode(n => true)));
+        }
     }
 }
