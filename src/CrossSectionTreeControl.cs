@@ -1161,10 +1161,9 @@ namespace LANNOLOR.CrossSection.Gui
                 if (dia.IsInsertSingle)
                 {
                     var loc = new LANNOLOR.Mike1D.Generic.Location(dia.Branch, dia.Chainage);
-                    // The duplicate check runs against the interpolation data, which holds only
-                    // non-interpolated sections. An interpolated section already at this chainage
-                    // is not caught here.
-                    if (data.FindCrossSection(loc, dia.TopoID) != null)
+                    // The duplicate check runs against all sections of the topo, interpolated ones
+                    // included, with chainages equal within 1e-5.
+                    if (csos.Exists(cs => Math.Abs(cs.Chainage - dia.Chainage) < 0.00001))
                     {
                         MessageBox.Show(string.Format("A cross section already exists at chainage {0}.", dia.Chainage), "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         return;
@@ -1211,9 +1210,10 @@ namespace LANNOLOR.CrossSection.Gui
                     double dStart = dia.LowestChainage;
                     double dEnd = dia.HighestChainage;
                     // Only existing cross sections that were not interpolated count as anchors for
-                    // the range check. Index 0 is read without a count check, so the range must
-                    // contain at least one such section.
+                    // the range check. A range without such a section inserts nothing.
                     var inCrossSections = csos.FindAll(cs => cs.Chainage >= dStart && cs.Chainage <= dEnd && cs.Interpolated == false);
+                    if (inCrossSections.Count == 0)
+                        return;
                     var crossSectionType = inCrossSections[0].CSType;
                     var resistanceFormulation = inCrossSections[0].ResistanceType;
                     var resistanceDistribution = inCrossSections[0].ResistanceDistribution;

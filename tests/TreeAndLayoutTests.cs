@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -230,6 +231,34 @@ namespace LANNOLOR.CrossSection.Tests
                 Assert.Equal(new[] { "Move", "Move", "" }, dialogs.Titles);
             }
             Assert.Equal("RiverA(T1(0:b,50:a,100:c)),RiverB(T1(100:d),T2(300:e))", Render(tree.FindNode(n => true)));
+        }
+
+        [Fact]
+        public void InterpolatedInsertRefusesAnInterpolatedChainageAndARangeWithoutMeasuredSections()
+        {
+            Load("R T 0 a", "R T 100 b");
+            var spacings = new Queue<string>(new[] { "30", "", "10" });
+            using (var dialogs = new Dialogs(f =>
+            {
+                string spacing = spacings.Dequeue();
+                Dialogs.Find<Control>(f, "txtChainage").Text = "50";
+                Dialogs.Find<RadioButton>(f, "radioButtonAddMulti").Checked = spacing != "";
+                Dialogs.Find<Control>(f, "txtSpacing").Text = spacing;
+                if (spacing == "10")
+                {
+                    Dialogs.Find<ComboBox>(f, "comboBoxLowCh").SelectedIndex = 1;
+                    Dialogs.Find<ComboBox>(f, "comboBoxHighCh").SelectedIndex = 2;
+                }
+                Dialogs.Find<Button>(f, "OK_Button").PerformClick();
+            }))
+            {
+                Click(Node("R", "T"), " ", MouseButtons.Right);
+                for (int i = 0; i < 3; i++)
+                    tree.ContextMenuStrip.Items["mnuInsertInterpCS"].PerformClick();
+                Assert.Equal("", dialogs.Titles[2]);
+                Assert.Equal(4, dialogs.Titles.Count);
+            }
+            Assert.Equal("R(T(0:a,25:,50:,75:,100:b))", Render(Node("R")));
         }
     }
 }
