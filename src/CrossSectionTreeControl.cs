@@ -441,7 +441,7 @@ namespace LANNOLOR.CrossSection.Gui
         /// </summary>
         private void showInsertCSDialog(string branchName, string topoID, bool branchReadOnly, bool topoReadonly)
         {
-            var dia = new AddCrossSectionForm { Branch = branchName, TopoID = topoID, BranchReadonly = branchReadOnly, TopoIDReadonly = topoReadonly };
+            using var dia = new AddCrossSectionForm { Branch = branchName, TopoID = topoID, BranchReadonly = branchReadOnly, TopoIDReadonly = topoReadonly };
 
             if (dia.ShowDialog(this) == DialogResult.Cancel)
                 return;
@@ -811,7 +811,7 @@ namespace LANNOLOR.CrossSection.Gui
             if (nodeUnderMouseCursor == null)
                 return;
 
-            var dia = new CopyCrossSectionForm();
+            using var dia = new CopyCrossSectionForm();
 
             // Move at branch level changes only the branch name. At topo level it also changes the
             // topo ID. At section level it sets all four fields from the dialog.
@@ -963,7 +963,7 @@ namespace LANNOLOR.CrossSection.Gui
             if (nodeUnderMouseCursor == null)
                 return;
 
-            var dia = new CopyCrossSectionForm();
+            using var dia = new CopyCrossSectionForm();
             dia.Text = "Copy";
             if (nodeUnderMouseCursor.Level == 0)//branch
             {
@@ -1132,7 +1132,7 @@ namespace LANNOLOR.CrossSection.Gui
                 nodeUnderMouseCursor = nodeUnderMouseCursor.ParentNode;
             string topoID = (string)nodeUnderMouseCursor.GetValue(treeListColumnName.AbsoluteIndex);
 
-            var dia = new InsertInterpCrossSectionForm { Branch = branch, TopoID = topoID };
+            using var dia = new InsertInterpCrossSectionForm { Branch = branch, TopoID = topoID };
             dia.Pfs = Pfs;
             if (dia.ShowDialog() != DialogResult.OK)
                 return;
