@@ -441,7 +441,7 @@ namespace LANNOLOR.CrossSection.Gui
         /// </summary>
         private void showInsertCSDialog(string branchName, string topoID, bool branchReadOnly, bool topoReadonly)
         {
-            var dia = new AddCrossSectionForm { Branch = branchName, TopoID = topoID, BranchReadonly = branchReadOnly, TopoIDReadonly = topoReadonly };
+            using var dia = new AddCrossSectionForm { Branch = branchName, TopoID = topoID, BranchReadonly = branchReadOnly, TopoIDReadonly = topoReadonly };
 
             if (dia.ShowDialog(this) == DialogResult.Cancel)
                 return;
@@ -811,7 +811,7 @@ namespace LANNOLOR.CrossSection.Gui
             if (nodeUnderMouseCursor == null)
                 return;
 
-            var dia = new CopyCrossSectionForm();
+            using var dia = new CopyCrossSectionForm();
 
             // Move at branch level changes only the branch name. At topo level it also changes the
             // topo ID. At section level it sets all four fields from the dialog.
@@ -828,27 +828,13 @@ namespace LANNOLOR.CrossSection.Gui
                     return;
                 }
 
-                // This duplicate check uses the dialog's target chainage, which is disabled for
-                // branch and topo moves.
-                if (Pfs.Exists(v => v.BranchName == dia.ToBranch && v.TopoID == dia.ToTopoID && Math.Abs(v.Chainage - dia.ToChainage) < 0.00001))
-                {
-                    MessageBox.Show(Resources.CrossSectionTreeControl_InsertCrossSection);
+                var chainageNodes = MovedOrCopied(nodeUnderMouseCursor, dia, true);
+                if (chainageNodes == null)
                     return;
-                }
                 
                 using (var trans = Pfs.UndoRedoManager.CreateTransaction("Edit cross section"))
                 {
                     (trans as LANNOLOR.UndoRedoManager.UndoTransaction).TransactionEnd += new EventHandler<LANNOLOR.UndoRedoManager.Interface.UndoEventArgs<string>>(Pfs.OnUndoTransactionEnded_External);
-
-                    var chainageNodes = new List<ChainageNode>();
-                    foreach (var topo in ((BranchNode)nodeUnderMouseCursor.Tag).TopoList)
-                    {
-                        chainageNodes.AddRange(topo.ChainageList);
-                    }
-                    // With "Selected", only checked cross sections are moved; otherwise all of
-                    // them are.
-                    if (dia.SelectXnsType == SelectXnsType.Selected)
-                        chainageNodes.RemoveAll(cn => !cn.Pfs.IsSelected);
 
                     foreach (ChainageNode cn in chainageNodes)
                     {
@@ -875,19 +861,13 @@ namespace LANNOLOR.CrossSection.Gui
                     return;
                 }
 
-                if (Pfs.Exists(v => v.BranchName == dia.ToBranch && v.TopoID == dia.ToTopoID && Math.Abs(v.Chainage - dia.ToChainage) < 0.00001))
-                {
-                    MessageBox.Show(Resources.CrossSectionTreeControl_InsertCrossSection);
+                var chainageNodes = MovedOrCopied(nodeUnderMouseCursor, dia, true);
+                if (chainageNodes == null)
                     return;
-                }
                 
                 using (var trans = Pfs.UndoRedoManager.CreateTransaction("Edit cross section"))
                 {
                     (trans as LANNOLOR.UndoRedoManager.UndoTransaction).TransactionEnd += new EventHandler<LANNOLOR.UndoRedoManager.Interface.UndoEventArgs<string>>(Pfs.OnUndoTransactionEnded_External);
-
-                    var chainageNodes = new List<ChainageNode>(((TopoNode)nodeUnderMouseCursor.Tag).ChainageList.ToArray());
-                    if (dia.SelectXnsType == SelectXnsType.Selected)
-                        chainageNodes.RemoveAll(cn => !cn.Pfs.IsSelected);
 
                     foreach (ChainageNode cn in chainageNodes)
                     {
@@ -949,6 +929,32 @@ namespace LANNOLOR.CrossSection.Gui
                 Controller.CalcShapes(new CrossSectionObject[] { xns });
             
         }
+
+        /// <summary>
+        /// The cross sections a branch or topo move or copy takes, in a new list: all under the
+        /// node or, with "Selected", only the checked ones. Returns null after the duplicate
+        /// message when one of them, on the target branch and topo ID (a branch keeps each topo
+        /// ID), would land within 1e-5 of the chainage of a cross section that stays where it is;
+        /// a move takes its cross sections from their places, a copy leaves all in place.
+        /// </summary>
+        private List<ChainageNode> MovedOrCopied(TreeListNode node, CopyCrossSectionForm dia, bool move)
+        {
+            var chainageNodes = new List<ChainageNode>();
+            if (node.Level == 0)
+                ((BranchNode)node.Tag).TopoList.ForEach(topo => chainageNodes.AddRange(topo.ChainageList));
+            else
+                chainageNodes.AddRange(((TopoNode)node.Tag).ChainageList);
+            if (dia.SelectXnsType == SelectXnsType.Selected)
+                chainageNodes.RemoveAll(cn => !cn.Pfs.IsSelected);
+
+            if (chainageNodes.Exists(cn => Pfs.Exists(v => !(move && chainageNodes.Exists(m => m.Pfs == v)) && v.BranchName == dia.ToBranch
+                && v.TopoID == (node.Level == 0 ? cn.Pfs.TopoID : dia.ToTopoID) && Math.Abs(v.Chainage - cn.Pfs.Chainage) < 0.00001)))
+            {
+                MessageBox.Show(Resources.CrossSectionTreeControl_InsertCrossSection);
+                return null;
+            }
+            return chainageNodes;
+        }
         #endregion Rename
         #region copy
         private void copyToolStripMenuItem_Click(object sender, EventArgs e)
@@ -957,7 +963,7 @@ namespace LANNOLOR.CrossSection.Gui
             if (nodeUnderMouseCursor == null)
                 return;
 
-            var dia = new CopyCrossSectionForm();
+            using var dia = new CopyCrossSectionForm();
             dia.Text = "Copy";
             if (nodeUnderMouseCursor.Level == 0)//branch
             {
@@ -972,23 +978,14 @@ namespace LANNOLOR.CrossSection.Gui
                     return;
                 }
 
-                if (Pfs.Exists(v => v.BranchName == dia.ToBranch && v.TopoID == dia.ToTopoID && Math.Abs(v.Chainage - dia.ToChainage) < 0.00001))
-                {
-                    MessageBox.Show(Resources.CrossSectionTreeControl_InsertCrossSection);
+                var chainageNodes = MovedOrCopied(nodeUnderMouseCursor, dia, false);
+                if (chainageNodes == null)
                     return;
-                }
                 
                 using (var trans = Pfs.UndoRedoManager.CreateTransaction("Copy cross section"))
                 {
                     (trans as LANNOLOR.UndoRedoManager.UndoTransaction).TransactionEnd += new EventHandler<LANNOLOR.UndoRedoManager.Interface.UndoEventArgs<string>>(Pfs.OnUndoTransactionEnded_External);
 
-                    var chainageNodes = new List<ChainageNode>();
-                    foreach (var topo in ((BranchNode)nodeUnderMouseCursor.Tag).TopoList)
-                    {
-                        chainageNodes.AddRange(topo.ChainageList);
-                    }
-                    if (dia.SelectXnsType == SelectXnsType.Selected)
-                        chainageNodes.RemoveAll(cn => !cn.Pfs.IsSelected);
                     CrossSectionObject lastCso = null;
                     foreach (ChainageNode cn in chainageNodes)
                     {
@@ -1025,20 +1022,14 @@ namespace LANNOLOR.CrossSection.Gui
                     return;
                 }
 
-                if (Pfs.Exists(v => v.BranchName == dia.ToBranch && v.TopoID == dia.ToTopoID && Math.Abs(v.Chainage - dia.ToChainage) < 0.00001))
-                {
-                    MessageBox.Show(Resources.CrossSectionTreeControl_InsertCrossSection);
+                var chainageNodes = MovedOrCopied(nodeUnderMouseCursor, dia, false);
+                if (chainageNodes == null)
                     return;
-                }
                 
                 using (var trans = Pfs.UndoRedoManager.CreateTransaction("Copy cross section"))
                 {
                     (trans as LANNOLOR.UndoRedoManager.UndoTransaction).TransactionEnd += new EventHandler<LANNOLOR.UndoRedoManager.Interface.UndoEventArgs<string>>(Pfs.OnUndoTransactionEnded_External);
                     
-                    // The list is copied so that the loop does not iterate the topo's live list.
-                    var chainageNodes = new List<ChainageNode>(((TopoNode)nodeUnderMouseCursor.Tag).ChainageList.ToArray());
-                    if (dia.SelectXnsType == SelectXnsType.Selected)
-                        chainageNodes.RemoveAll(cn => !cn.Pfs.IsSelected);
                     CrossSectionObject lastCso = null;
                     foreach (ChainageNode cn in chainageNodes)
                     {
@@ -1141,7 +1132,7 @@ namespace LANNOLOR.CrossSection.Gui
                 nodeUnderMouseCursor = nodeUnderMouseCursor.ParentNode;
             string topoID = (string)nodeUnderMouseCursor.GetValue(treeListColumnName.AbsoluteIndex);
 
-            var dia = new InsertInterpCrossSectionForm { Branch = branch, TopoID = topoID };
+            using var dia = new InsertInterpCrossSectionForm { Branch = branch, TopoID = topoID };
             dia.Pfs = Pfs;
             if (dia.ShowDialog() != DialogResult.OK)
                 return;
@@ -1170,10 +1161,9 @@ namespace LANNOLOR.CrossSection.Gui
                 if (dia.IsInsertSingle)
                 {
                     var loc = new LANNOLOR.Mike1D.Generic.Location(dia.Branch, dia.Chainage);
-                    // The duplicate check runs against the interpolation data, which holds only
-                    // non-interpolated sections. An interpolated section already at this chainage
-                    // is not caught here.
-                    if (data.FindCrossSection(loc, dia.TopoID) != null)
+                    // The duplicate check runs against all sections of the topo, interpolated ones
+                    // included, with chainages equal within 1e-5.
+                    if (csos.Exists(cs => Math.Abs(cs.Chainage - dia.Chainage) < 0.00001))
                     {
                         MessageBox.Show(string.Format("A cross section already exists at chainage {0}.", dia.Chainage), "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         return;
@@ -1220,9 +1210,10 @@ namespace LANNOLOR.CrossSection.Gui
                     double dStart = dia.LowestChainage;
                     double dEnd = dia.HighestChainage;
                     // Only existing cross sections that were not interpolated count as anchors for
-                    // the range check. Index 0 is read without a count check, so the range must
-                    // contain at least one such section.
+                    // the range check. A range without such a section inserts nothing.
                     var inCrossSections = csos.FindAll(cs => cs.Chainage >= dStart && cs.Chainage <= dEnd && cs.Interpolated == false);
+                    if (inCrossSections.Count == 0)
+                        return;
                     var crossSectionType = inCrossSections[0].CSType;
                     var resistanceFormulation = inCrossSections[0].ResistanceType;
                     var resistanceDistribution = inCrossSections[0].ResistanceDistribution;
