@@ -51,6 +51,8 @@ namespace LANNOLOR.CrossSection.Tests
             Assert.Equal(aText, File.ReadAllText(a));
             Assert.Contains("BranchName=\"B\"", File.ReadAllText(b));
             host.Close();
+            File.Delete(a);
+            File.Delete(b);
         }
 
         [Fact]
