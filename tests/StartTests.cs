@@ -42,6 +42,7 @@ namespace LANNOLOR.CrossSection.Tests
             host.Show();
             var general = Dialogs.Find<CrossSectionGeneralControl>(host, "crossSectionGeneralControl1");
             var menu = (ContextMenuStrip)typeof(CrossSectionGeneralControl).GetField("crossSectionContextMenu1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(general);
+            ((OpenFileDialog)typeof(CrossSectionGeneralControl).GetField("openFileDialog1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(general)).InitialDirectory = Path.GetTempPath();
             IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
             using (new Dialogs(f => { f.ActiveControl.Text = b; All(f).OfType<Button>().Single(c => c.Text == "Open").PerformClick(); }))
                 menu.Items[0].PerformClick();
