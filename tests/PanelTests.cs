@@ -263,6 +263,7 @@ namespace LANNOLOR.CrossSection.Tests
                     grid.CurrentCell = grid[0, grid.Rows.Count - 1];
                     Clipboard.SetText("1\t2\n3\t4\nabc\t5");
                     typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Control | Keys.V) });
+                    control.Redo();
                 }
                 Assert.Equal(new[] { "Paste error", "Paste error" }, dialogs.Titles);
             }

@@ -145,8 +145,8 @@ namespace LANNOLOR.CrossSection.Data
 
         /// <summary>
         /// Ends an open transaction and undoes it at once, so what it changed is taken back and
-        /// the undo stack is as before it; the redo stack then holds this transaction alone. The
-        /// notification makes even an empty transaction reach the undo stack, so the undo takes
+        /// the undo stack is as before it; the redo stack is then emptied, so Redo can't replay
+        /// it. The notification makes even an empty transaction reach the undo stack, so the undo takes
         /// back this one and no earlier. Does nothing when the transaction is null, and sets it to
         /// null.
         /// </summary>
@@ -160,6 +160,7 @@ namespace LANNOLOR.CrossSection.Data
             transaction.Dispose();
             transaction = null;
             UndoRedoManager.Undo();
+            UndoRedoManager.ClearRedo();
         }
 
         /// <summary>

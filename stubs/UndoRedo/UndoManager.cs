@@ -68,6 +68,12 @@ namespace LANNOLOR.UndoRedoManager
                 CurrentTransaction.Discarded = true;
         }
 
+        /// <summary>Forgets the redo steps.</summary>
+        public void ClearRedo()
+        {
+            redoStack.Clear();
+        }
+
         public void Undo()
         {
             if (undoStack.Count == 0)
