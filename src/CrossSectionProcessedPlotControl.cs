@@ -81,9 +81,9 @@ namespace LANNOLOR.CrossSection.Gui
             line.Pointer.Brush.Gradient.Transparency = 100;
             line.Pointer.Brush.Color = history ? Color.FromArgb(0, 0xf3, 0x9c, 0x35) : Color.FromArgb(0x44, 0x66, 0xa3);
             line.Title = "线条图1";
-            // Ascending X order lets the chart sort points by x value rather than keep them in
-            // level order.
-            line.XValues.Order = ValueListOrder.Ascending;
+            // No X order keeps the points in level order, since radius and width need not grow
+            // with the level.
+            line.XValues.Order = ValueListOrder.None;
             line.YValues.DataMember = "Y";
             this.tChart1.Series.Add(line);
 
@@ -246,13 +246,12 @@ namespace LANNOLOR.CrossSection.Gui
             double yRange = line.YValues.Range;
 
             rect.X = (float)(line.XValues.Minimum - xRange * 0.02);
-            // The box is padded by 2% of the range below the minimum but adds only 2% to the
-            // width, so the maximum edge sits at max - 0.02*range; with x from 10 to 60 (range 50)
-            // the box runs from 9 to 60. A single point or a flat series gives a range of 0 and a
+            // The box is padded by 2% of the range on each side; with x from 10 to 60 (range 50)
+            // the box runs from 9 to 61. A single point or a flat series gives a range of 0 and a
             // zero-sized box.
-            rect.Width = (float)(xRange + xRange * 0.02);
+            rect.Width = (float)(xRange + xRange * 0.04);
             rect.Y = (float)(line.YValues.Minimum - yRange * 0.02);
-            rect.Height = (float)(yRange + yRange * 0.02);
+            rect.Height = (float)(yRange + yRange * 0.04);
         }
 
         private void DisplayDataForCurrentCrossSection(CrossSectionObject cs)

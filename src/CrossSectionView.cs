@@ -713,10 +713,15 @@ namespace LANNOLOR.CrossSection.Gui
                 double mouseX = e.X, mouseY = e.Y;
                 for (int i = 0; i < current.Points.Count - 1; i++)
                 {
-                    double dataX1 = tChart1.Axes.Bottom.CalcXPosValue(current.Points[i].X);
-                    double dataY1 = tChart1.Axes.Left.CalcYPosValue(current.Points[i].Z + current.Datum);
-                    double dataX2 = tChart1.Axes.Bottom.CalcXPosValue(current.Points[i + 1].X);
-                    double dataY2 = tChart1.Axes.Left.CalcYPosValue(current.Points[i + 1].Z + current.Datum);
+                    // The axes are in user units; the raw data is in base units (1000, m).
+                    EUMWrapper.eumConvertToUserUnit(nEumItemX, 1000, current.Points[i].X, out double x1);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemY, 1000, current.Points[i].Z + current.Datum, out double z1);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemX, 1000, current.Points[i + 1].X, out double x2);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemY, 1000, current.Points[i + 1].Z + current.Datum, out double z2);
+                    double dataX1 = tChart1.Axes.Bottom.CalcXPosValue(x1);
+                    double dataY1 = tChart1.Axes.Left.CalcYPosValue(z1);
+                    double dataX2 = tChart1.Axes.Bottom.CalcXPosValue(x2);
+                    double dataY2 = tChart1.Axes.Left.CalcYPosValue(z2);
                     // This is the perpendicular pixel distance from the mouse to the infinite line
                     // through the two vertices: |A·x + B·y + C| / sqrt(A² + B²). The bounding test
                     // below limits it to the segment itself.
@@ -730,10 +735,10 @@ namespace LANNOLOR.CrossSection.Gui
                     // the search even when no point gets inserted.
                     if (inBounding && distance < pixelTolerance / 5)
                     {
-                        // The insert position is chosen by the data X of the click, not by the
-                        // segment that was hit. The new point goes before the first existing point
-                        // with a larger X.
-                        mouseX = tChart1.Axes.Bottom.CalcPosPoint(e.X);
+                        // The insert position is chosen by the data X of the click, in base
+                        // units, not by the segment that was hit. The new point goes before the
+                        // first existing point with a larger X.
+                        EUMWrapper.eumConvertFromUserUnit(nEumItemX, 1000, tChart1.Axes.Bottom.CalcPosPoint(e.X), out mouseX);
                         int index = current.Points.FindIndex(p => { return p.X > mouseX; });
                         // Index 0 or -1 means the click lies left of every point or right of every
                         // point, so nothing is inserted there. A new point always gets a
@@ -805,10 +810,15 @@ namespace LANNOLOR.CrossSection.Gui
                 double mouseX = e.X, mouseY = e.Y;
                 for (int i = 0; i < current.Points.Count - 1; i++)
                 {
-                    double dataX1 = tChart1.Axes.Bottom.CalcXPosValue(current.Points[i].X);
-                    double dataY1 = tChart1.Axes.Left.CalcYPosValue(current.Points[i].Z + current.Datum);
-                    double dataX2 = tChart1.Axes.Bottom.CalcXPosValue(current.Points[i + 1].X);
-                    double dataY2 = tChart1.Axes.Left.CalcYPosValue(current.Points[i + 1].Z + current.Datum);
+                    // The axes are in user units; the raw data is in base units (1000, m).
+                    EUMWrapper.eumConvertToUserUnit(nEumItemX, 1000, current.Points[i].X, out double x1);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemY, 1000, current.Points[i].Z + current.Datum, out double z1);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemX, 1000, current.Points[i + 1].X, out double x2);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemY, 1000, current.Points[i + 1].Z + current.Datum, out double z2);
+                    double dataX1 = tChart1.Axes.Bottom.CalcXPosValue(x1);
+                    double dataY1 = tChart1.Axes.Left.CalcYPosValue(z1);
+                    double dataX2 = tChart1.Axes.Bottom.CalcXPosValue(x2);
+                    double dataY2 = tChart1.Axes.Left.CalcYPosValue(z2);
                     double distance = Math.Abs((dataY2 - dataY1) * mouseX + (dataX1 - dataX2) * mouseY + (dataX2 * dataY1 - dataX1 * dataY2)) / Math.Sqrt(Math.Pow(dataY2 - dataY1, 2) + Math.Pow(dataX1 - dataX2, 2));
                     bool inBounding = (mouseX > Math.Min(dataX1, dataX2) - pixelTolerance / 5 && mouseX < Math.Max(dataX1, dataX2) + pixelTolerance / 5 &&
                         mouseY > Math.Min(dataY1, dataY2) - pixelTolerance / 5 && mouseY < Math.Max(dataY1, dataY2) + pixelTolerance / 5);
@@ -883,14 +893,18 @@ namespace LANNOLOR.CrossSection.Gui
                 if (prev != null)
                 {
                     // The preview is plotted at Z + Datum, the same elevation basis as the profile
-                    // series.
-                    movingCrossSectionLine.Add(prev.X, prev.Z + current.Datum);
+                    // series, in user units.
+                    EUMWrapper.eumConvertToUserUnit(nEumItemX, 1000, prev.X, out double prevX);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemY, 1000, prev.Z + current.Datum, out double prevZ);
+                    movingCrossSectionLine.Add(prevX, prevZ);
                     movingCrossSectionLine.Add(tChart1.Axes.Bottom.CalcPosPoint(e.X), tChart1.Axes.Left.CalcPosPoint(e.Y));
                 }
                 if (next != null)
                 {
                     movingCrossSectionLine.Add(tChart1.Axes.Bottom.CalcPosPoint(e.X), tChart1.Axes.Left.CalcPosPoint(e.Y));
-                    movingCrossSectionLine.Add(next.X, next.Z + current.Datum);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemX, 1000, next.X, out double nextX);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemY, 1000, next.Z + current.Datum, out double nextZ);
+                    movingCrossSectionLine.Add(nextX, nextZ);
                 }
                 movingCrossSectionLine.Visible = true;
             }
@@ -913,10 +927,12 @@ namespace LANNOLOR.CrossSection.Gui
                     plotEditing = true;
                     (Pfs.UndoRedoManager.CurrentTransaction as LANNOLOR.UndoRedoManager.UndoTransaction).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
 
-                    // The dropped position is written in data units. Z is stored relative to the
-                    // datum, so the datum is subtracted again.
-                    current.Points[currentMovingVertex].X = tChart1.Axes.Bottom.CalcPosPoint(e.X);
-                    current.Points[currentMovingVertex].Z = tChart1.Axes.Left.CalcPosPoint(e.Y) - current.Datum;
+                    // The dropped position, in user units, is written in base units. Z is stored
+                    // relative to the datum, so the datum is subtracted again.
+                    EUMWrapper.eumConvertFromUserUnit(nEumItemX, 1000, tChart1.Axes.Bottom.CalcPosPoint(e.X), out double x);
+                    EUMWrapper.eumConvertFromUserUnit(nEumItemY, 1000, tChart1.Axes.Left.CalcPosPoint(e.Y), out double z);
+                    current.Points[currentMovingVertex].X = x;
+                    current.Points[currentMovingVertex].Z = z - current.Datum;
 
                     current.WriteM1D();
                     current.CalcProcessedDataIfAllowed();
@@ -950,8 +966,10 @@ namespace LANNOLOR.CrossSection.Gui
         {
             for (int i = 0; i < current.Points.Count; i++)
             {
-                double dataX = tChart1.Axes.Bottom.CalcXPosValue(current.Points[i].X);
-                double dataY = tChart1.Axes.Left.CalcYPosValue(current.Points[i].Z + current.Datum);
+                EUMWrapper.eumConvertToUserUnit(nEumItemX, 1000, current.Points[i].X, out double x);
+                EUMWrapper.eumConvertToUserUnit(nEumItemY, 1000, current.Points[i].Z + current.Datum, out double z);
+                double dataX = tChart1.Axes.Bottom.CalcXPosValue(x);
+                double dataY = tChart1.Axes.Left.CalcYPosValue(z);
                 // This is the squared distance; no square root is taken, so pixelTolerance is
                 // compared as an area-like value, not as pixels.
                 double distance = (dataX - mouseX) * (dataX - mouseX) + (dataY - mouseY) * (dataY - mouseY);

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using LANNOLOR.CrossSection.Data;
 using LANNOLOR.CrossSection.Gui;
+using LANNOLOR.Generic.MikeZero;
 using Steema.TeeChart;
 using Steema.TeeChart.Styles;
 using Xunit;
@@ -17,7 +18,7 @@ namespace LANNOLOR.CrossSection.Tests
         private const string Sections = @"<CrossSections>
   <CrossSection BranchName='River1' TopoID='2020' Chainage='0' CrossSectionID='V' Datum='100'>
     <Points><Point X='0' Z='4' Markers='1' /><Point X='2' Z='2' /><Point X='4' Z='0' Markers='2' /><Point X='6' Z='2' /><Point X='8' Z='4' Markers='3' /></Points>
-    <ProcessedData><Item Level='100' FlowArea='0' Width='0' /><Item Level='102' FlowArea='4' Width='4' /><Item Level='104' FlowArea='16' Width='8' /></ProcessedData>
+    <ProcessedData><Item Level='100' FlowArea='0' Radius='0' Width='0' /><Item Level='102' FlowArea='4' Radius='1.5' Width='4' /><Item Level='104' FlowArea='16' Radius='1' Width='8' /></ProcessedData>
   </CrossSection>
   <CrossSection BranchName='River1' TopoID='2020' Chainage='100'>
     <Points><Point X='0' Z='2' /><Point X='1' Z='0' /><Point X='2' Z='2' /></Points>
@@ -176,6 +177,25 @@ namespace LANNOLOR.CrossSection.Tests
             Assert.Equal(MouseButtons.Left, chart.Zoom.MouseButton);
             control.Undo();
             Assert.Equal(2, cs.Points[1].X);
+            EUMWrapper.eumSetItemUserUnit((int)eumItem.eumIHorizontalDistance, (int)eumUnit.eumUfeet);
+            EUMWrapper.eumSetItemUserUnit((int)eumItem.eumIWaterLevel, (int)eumUnit.eumUfeet);
+            try
+            {
+                Select("River1", 100);
+                Select("River1", 0);
+                from = new Point(chart.Axes.Bottom.CalcXPosValue(2 / 0.3048), chart.Axes.Left.CalcYPosValue(102 / 0.3048));
+                to = new Point(from.X + 40, from.Y + 30);
+                Mouse("OnMouseMove", from);
+                Mouse("OnMouseDown", from);
+                Mouse("OnMouseUp", to);
+                Assert.Equal(chart.Axes.Bottom.CalcPosPoint(to.X) * 0.3048, cs.Points[1].X, 6);
+                Assert.Equal(chart.Axes.Left.CalcPosPoint(to.Y) * 0.3048 - 100, cs.Points[1].Z, 6);
+            }
+            finally
+            {
+                EUMWrapper.eumSetItemUserUnit((int)eumItem.eumIHorizontalDistance, (int)eumUnit.eumUmeter);
+                EUMWrapper.eumSetItemUserUnit((int)eumItem.eumIWaterLevel, (int)eumUnit.eumUmeter);
+            }
         }
 
         [Fact]
@@ -226,6 +246,9 @@ namespace LANNOLOR.CrossSection.Tests
             Func<Series> line = () => processed.Series.OfType<Line>().Single();
             Assert.Equal(new[] { 0.0, 4, 16 }, Enumerable.Range(0, 3).Select(i => line()[i].X));
             ComboBox type = Dialogs.Find<ComboBox>(plot, "comboBoxType");
+            type.SelectedIndex = 1;
+            Raise(type, "OnSelectionChangeCommitted", EventArgs.Empty);
+            Assert.Equal(new[] { 0.0, 1.5, 1 }, Enumerable.Range(0, 3).Select(i => line()[i].X));
             type.SelectedIndex = 2;
             Raise(type, "OnSelectionChangeCommitted", EventArgs.Empty);
             Assert.Equal(new[] { 0.0, 4, 8 }, Enumerable.Range(0, 3).Select(i => line()[i].X));
