@@ -429,9 +429,9 @@ namespace LANNOLOR.CrossSection.Gui
             TreeListHitInfo info = tree.CalcHitInfo(e.Location);
             if (e.Button == MouseButtons.Right && info.HitInfoType == HitInfoType.Cell)
             {
-                // Right-clicking a cell toggles the node's selection. The context menu then reads
-                // the first selected node.
-                info.Node.Selected = !info.Node.Selected;
+                // Right-clicking a cell selects the node. The context menu then reads the first
+                // selected node.
+                info.Node.Selected = true;
             }
         }
 
@@ -790,6 +790,7 @@ namespace LANNOLOR.CrossSection.Gui
                     newPfs.CalculateProcessedData();
                     CalcShape(newPfs);
                     e.Effect = DragDropEffects.None;
+                    SetData();
                     SelectPfs(newPfs);
                     newPfs.EnableUndo(true);
                 }
@@ -896,7 +897,7 @@ namespace LANNOLOR.CrossSection.Gui
                     return;
                 }
 
-                if (Pfs.Exists(v => v.BranchName == dia.ToBranch && v.TopoID == dia.ToTopoID && Math.Abs(v.Chainage - dia.ToChainage) < 0.00001))
+                if (Pfs.Exists(v => v != cn.Pfs && v.BranchName == dia.ToBranch && v.TopoID == dia.ToTopoID && Math.Abs(v.Chainage - dia.ToChainage) < 0.00001))
                 {
                     MessageBox.Show(Resources.CrossSectionTreeControl_InsertCrossSection);
                     return;

@@ -239,9 +239,8 @@ namespace LANNOLOR.CrossSection.Gui
                                        .Distinct().ToArray());
             chainageList.Sort();
             string[] chStrArray = chainageList.ConvertAll(c => { return c.ToString(); }).ToArray();
-            // Indexes the first element without checking the count, so this line expects at least
-            // one matching cross section.
-            txtChainage.Text = chStrArray[0];
+            // With no matching cross section the chainage is left empty, and OK reports that none exists.
+            txtChainage.Text = chStrArray.FirstOrDefault();
             comboBoxLowCh.Items.Clear();
             comboBoxLowCh.Items.AddRange(chStrArray);
             if (comboBoxLowCh.Items.Count > 0)

@@ -181,6 +181,7 @@ namespace LANNOLOR.CrossSection.Tests
             Assert.Equal(4, control.Pfs.Count);
             Assert.Equal("R2(T9(0:c,50:b))", Render(Node("R2")));
             Assert.Equal(50.0, Node("R1", "T1").LastNode.GetValue(0));
+            Assert.Same(Node("R1", "T1", 50.0), tree.FocusedNode);
             using (var dialogs = new Dialogs())
             {
                 Drop(Node("R1", "T1", 0.0), Node("R2", "T9"), DragDropEffects.Move);
@@ -218,6 +219,7 @@ namespace LANNOLOR.CrossSection.Tests
             {
                 Dialogs.Find<ComboBox>(f, "comboBoxToBranch").Text = "RiverA";
                 Dialogs.Find<ComboBox>(f, "comboBoxToTopoID").Text = "T1";
+                Dialogs.Find<Control>(f, "txtToInfo").Text = "b2";
                 Dialogs.Find<Button>(f, "OK_Button").PerformClick();
             }))
             {
@@ -228,9 +230,10 @@ namespace LANNOLOR.CrossSection.Tests
                 };
                 move(Node("RiverA", "T0"));
                 move(Node("RiverB"));
-                Assert.Equal(new[] { "Move", "Move", "" }, dialogs.Titles);
+                move(Node("RiverA", "T1", 0.0));
+                Assert.Equal(new[] { "Move", "Move", "", "Move" }, dialogs.Titles);
             }
-            Assert.Equal("RiverA(T1(0:b,50:a,100:c)),RiverB(T1(100:d),T2(300:e))", Render(tree.FindNode(n => true)));
+            Assert.Equal("RiverA(T1(0:b2,50:a,100:c)),RiverB(T1(100:d),T2(300:e))", Render(tree.FindNode(n => true)));
         }
 
         [Fact]
@@ -241,6 +244,9 @@ namespace LANNOLOR.CrossSection.Tests
             using (var dialogs = new Dialogs(f =>
             {
                 string spacing = spacings.Dequeue();
+                var topo = Dialogs.Find<ComboBox>(f, "comboBoxTopoID");
+                topo.SelectedIndex = -1;
+                topo.SelectedIndex = 0;
                 Dialogs.Find<Control>(f, "txtChainage").Text = "50";
                 Dialogs.Find<RadioButton>(f, "radioButtonAddMulti").Checked = spacing != "";
                 Dialogs.Find<Control>(f, "txtSpacing").Text = spacing;
