@@ -481,9 +481,9 @@ namespace LANNOLOR.CrossSection.Gui
         protected override bool ProcessKeyPreview(ref Message m)
         {
             // WParam holds the virtual key code, and the modifier state is read now, so Ctrl+C and
-            // Ctrl+V are caught even while a child editing control has focus.
+            // Ctrl+V are caught even while a child editing control has focus; on key down only.
             KeyEventArgs pdata = new KeyEventArgs((Keys)(int)m.WParam | ModifierKeys);
-            if (pdata.Control && (pdata.KeyCode == Keys.C || pdata.KeyCode == Keys.V) && _Helper.ProcessKeys(pdata))
+            if (m.Msg == WM_KEYDOWN && pdata.Control && (pdata.KeyCode == Keys.C || pdata.KeyCode == Keys.V) && _Helper.ProcessKeys(pdata))
                 return true;
 
             return base.ProcessKeyPreview(ref m);
@@ -645,7 +645,8 @@ namespace LANNOLOR.CrossSection.Gui
         /// </summary>
         protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
         {
-            if (e.Value == null)
+            // Header cells (row -1) show their caption, which is not a number to convert.
+            if (e.Value == null || e.RowIndex < 0)
                 return;
             // A value equal to the style's DataSourceNullValue is shown as NullValue and never
             // goes through unit conversion.

@@ -58,17 +58,15 @@ namespace LANNOLOR.CrossSection.Gui
                 return;
 
             DataGridViewCell _Cell = cells[0];
-            // Finds the paste anchor among the selected cells. A cell replaces the candidate when
-            // either its row or its column is lower, so with cells selected in several rows and
-            // columns the result depends on the order of the selection.
-            for (int i = cells.Count - 1; i >= 0; i--)
-            {
-                if (cells[i].RowIndex < _Cell.RowIndex || cells[i].ColumnIndex < _Cell.ColumnIndex)
-                    _Cell = cells[i];
-            }
-
             rowIndex = _Cell.RowIndex;
             columnIndex = _Cell.ColumnIndex;
+            // The paste anchor is the top-left corner of the selected cells: the lowest row and
+            // the lowest column, whatever the order of the selection.
+            for (int i = cells.Count - 1; i >= 0; i--)
+            {
+                rowIndex = Math.Min(rowIndex, cells[i].RowIndex);
+                columnIndex = Math.Min(columnIndex, cells[i].ColumnIndex);
+            }
         }
 
         protected override int GetNextRow(int rowIndex)
@@ -179,11 +177,10 @@ namespace LANNOLOR.CrossSection.Gui
         {
             object item;
             int res = base.AddListItem(_View.DataSource, out item);
-            // Paste can add rows only when the DataSource is a BindingSource; otherwise -1 is
-            // returned, even after AddListItem has run.
+            // A list bound directly tells the grid of its new item itself; a BindingSource is reset.
             BindingSource bs = _View.DataSource as BindingSource;
             if (bs == null)
-                return -1;
+                return res;
             // The grid is not told about the new list item until the bindings are reset.
             bs.ResetBindings(false); //Notifies DataGridView that current cell is changed
             return res;        
