@@ -58,6 +58,9 @@ namespace LANNOLOR.CrossSection.Gui
             if (val == this.pfs)
                 return;
 
+            // The previous list lets go of the handler, so it no longer refreshes these views.
+            if (this.pfs != null)
+                this.pfs.DataChanged -= Pfs_DataChanged;
             this.pfs = val;
 
             // Every child view must see the same list; a view left out would keep showing and
@@ -114,9 +117,15 @@ namespace LANNOLOR.CrossSection.Gui
             // The dock manager is given a file path here, so the layout text goes through a
             // temporary file that is deleted afterwards.
             var tempFileName = System.IO.Path.GetTempFileName();
-            System.IO.File.WriteAllText(tempFileName, layout);
-            mHydroDockManager1.RestoreLayoutFromXml(tempFileName);
-            System.IO.File.Delete(tempFileName);
+            try
+            {
+                System.IO.File.WriteAllText(tempFileName, layout);
+                mHydroDockManager1.RestoreLayoutFromXml(tempFileName);
+            }
+            finally
+            {
+                System.IO.File.Delete(tempFileName);
+            }
         }
 
         public string GetDockingLayout()

@@ -886,8 +886,15 @@ namespace LANNOLOR.CrossSection.Gui
                 return;
 
             // Log lines are built with "\n"; they are converted to "\r\n" so the saved file has
-            // Windows line breaks.
-            System.IO.File.WriteAllText(saveFileDialog1.FileName, textBoxMessage.Text.Replace("\n", "\r\n"));
+            // Windows line breaks. A file that can't be written is reported.
+            try
+            {
+                System.IO.File.WriteAllText(saveFileDialog1.FileName, textBoxMessage.Text.Replace("\n", "\r\n"));
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         /// <summary>

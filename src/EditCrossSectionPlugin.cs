@@ -10,7 +10,7 @@ namespace LANNOLOR.CrossSection.Gui
     {
         public virtual bool Run(Data.CrossSectionObjectList CSCol, params object[] externalParams)
         {
-            EditCrossSectionForm f = new EditCrossSectionForm();
+            using EditCrossSectionForm f = new EditCrossSectionForm();
             f.Pfs = CSCol;
             f.Controller = Controller;
             // Modal; Run returns true whatever the dialog result.

@@ -95,7 +95,7 @@ namespace LANNOLOR.CrossSection.Gui.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Invalid value for Density. The value must be larger than zero..
+        ///   Looks up a localized string similar to Invalid value for Level. The value must be a number..
         /// </summary>
         internal static string ProcDataLevelsForm_Level_Format {
             get {
