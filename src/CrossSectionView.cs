@@ -713,15 +713,8 @@ namespace LANNOLOR.CrossSection.Gui
                 double mouseX = e.X, mouseY = e.Y;
                 for (int i = 0; i < current.Points.Count - 1; i++)
                 {
-                    // The axes are in user units; the raw data is in base units (1000, m).
-                    EUMWrapper.eumConvertToUserUnit(nEumItemX, 1000, current.Points[i].X, out double x1);
-                    EUMWrapper.eumConvertToUserUnit(nEumItemY, 1000, current.Points[i].Z + current.Datum, out double z1);
-                    EUMWrapper.eumConvertToUserUnit(nEumItemX, 1000, current.Points[i + 1].X, out double x2);
-                    EUMWrapper.eumConvertToUserUnit(nEumItemY, 1000, current.Points[i + 1].Z + current.Datum, out double z2);
-                    double dataX1 = tChart1.Axes.Bottom.CalcXPosValue(x1);
-                    double dataY1 = tChart1.Axes.Left.CalcYPosValue(z1);
-                    double dataX2 = tChart1.Axes.Bottom.CalcXPosValue(x2);
-                    double dataY2 = tChart1.Axes.Left.CalcYPosValue(z2);
+                    Point pixel1 = PixelOf(current.Points[i]), pixel2 = PixelOf(current.Points[i + 1]);
+                    double dataX1 = pixel1.X, dataY1 = pixel1.Y, dataX2 = pixel2.X, dataY2 = pixel2.Y;
                     // This is the perpendicular pixel distance from the mouse to the infinite line
                     // through the two vertices: |A·x + B·y + C| / sqrt(A² + B²). The bounding test
                     // below limits it to the segment itself.
@@ -810,15 +803,8 @@ namespace LANNOLOR.CrossSection.Gui
                 double mouseX = e.X, mouseY = e.Y;
                 for (int i = 0; i < current.Points.Count - 1; i++)
                 {
-                    // The axes are in user units; the raw data is in base units (1000, m).
-                    EUMWrapper.eumConvertToUserUnit(nEumItemX, 1000, current.Points[i].X, out double x1);
-                    EUMWrapper.eumConvertToUserUnit(nEumItemY, 1000, current.Points[i].Z + current.Datum, out double z1);
-                    EUMWrapper.eumConvertToUserUnit(nEumItemX, 1000, current.Points[i + 1].X, out double x2);
-                    EUMWrapper.eumConvertToUserUnit(nEumItemY, 1000, current.Points[i + 1].Z + current.Datum, out double z2);
-                    double dataX1 = tChart1.Axes.Bottom.CalcXPosValue(x1);
-                    double dataY1 = tChart1.Axes.Left.CalcYPosValue(z1);
-                    double dataX2 = tChart1.Axes.Bottom.CalcXPosValue(x2);
-                    double dataY2 = tChart1.Axes.Left.CalcYPosValue(z2);
+                    Point pixel1 = PixelOf(current.Points[i]), pixel2 = PixelOf(current.Points[i + 1]);
+                    double dataX1 = pixel1.X, dataY1 = pixel1.Y, dataX2 = pixel2.X, dataY2 = pixel2.Y;
                     double distance = Math.Abs((dataY2 - dataY1) * mouseX + (dataX1 - dataX2) * mouseY + (dataX2 * dataY1 - dataX1 * dataY2)) / Math.Sqrt(Math.Pow(dataY2 - dataY1, 2) + Math.Pow(dataX1 - dataX2, 2));
                     bool inBounding = (mouseX > Math.Min(dataX1, dataX2) - pixelTolerance / 5 && mouseX < Math.Max(dataX1, dataX2) + pixelTolerance / 5 &&
                         mouseY > Math.Min(dataY1, dataY2) - pixelTolerance / 5 && mouseY < Math.Max(dataY1, dataY2) + pixelTolerance / 5);
@@ -966,10 +952,9 @@ namespace LANNOLOR.CrossSection.Gui
         {
             for (int i = 0; i < current.Points.Count; i++)
             {
-                EUMWrapper.eumConvertToUserUnit(nEumItemX, 1000, current.Points[i].X, out double x);
-                EUMWrapper.eumConvertToUserUnit(nEumItemY, 1000, current.Points[i].Z + current.Datum, out double z);
-                double dataX = tChart1.Axes.Bottom.CalcXPosValue(x);
-                double dataY = tChart1.Axes.Left.CalcYPosValue(z);
+                Point pixel = PixelOf(current.Points[i]);
+                double dataX = pixel.X;
+                double dataY = pixel.Y;
                 // This is the squared distance; no square root is taken, so pixelTolerance is
                 // compared as an area-like value, not as pixels.
                 double distance = (dataX - mouseX) * (dataX - mouseX) + (dataY - mouseY) * (dataY - mouseY);
@@ -979,6 +964,17 @@ namespace LANNOLOR.CrossSection.Gui
                 }
             }
             return -1;
+        }
+
+        /// <summary>
+        /// The pixel position of a raw point, at Z + Datum: the axes are in user units, the raw
+        /// data in base units (1000, m).
+        /// </summary>
+        private Point PixelOf(RawPoint point)
+        {
+            EUMWrapper.eumConvertToUserUnit(nEumItemX, 1000, point.X, out double x);
+            EUMWrapper.eumConvertToUserUnit(nEumItemY, 1000, point.Z + current.Datum, out double z);
+            return new Point(tChart1.Axes.Bottom.CalcXPosValue(x), tChart1.Axes.Left.CalcYPosValue(z));
         }
 
         private void tChart1_KeyDown(object sender, KeyEventArgs e)

@@ -239,7 +239,8 @@ namespace LANNOLOR.CrossSection.Gui
                                        .Distinct().ToArray());
             chainageList.Sort();
             string[] chStrArray = chainageList.ConvertAll(c => { return c.ToString(); }).ToArray();
-            // With no matching cross section the chainage is left empty, and OK reports that none exists.
+            // With no matching cross section the chainage is left empty, and OK reports that none
+            // exists.
             txtChainage.Text = chStrArray.FirstOrDefault();
             comboBoxLowCh.Items.Clear();
             comboBoxLowCh.Items.AddRange(chStrArray);

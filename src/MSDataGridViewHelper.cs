@@ -57,9 +57,8 @@ namespace LANNOLOR.CrossSection.Gui
             if (cells.Count == 0)
                 return;
 
-            DataGridViewCell _Cell = cells[0];
-            rowIndex = _Cell.RowIndex;
-            columnIndex = _Cell.ColumnIndex;
+            rowIndex = cells[0].RowIndex;
+            columnIndex = cells[0].ColumnIndex;
             // The paste anchor is the top-left corner of the selected cells: the lowest row and
             // the lowest column, whatever the order of the selection.
             for (int i = cells.Count - 1; i >= 0; i--)
