@@ -97,8 +97,8 @@ namespace LANNOLOR.CrossSection.Data
                 int first = 0, last = Points.Count - 1;
                 if (CSType == CrossSectionType.YZ)
                 {
-                    int i1 = Points.FindIndex(p => p.Markers.Contains(1));
-                    int i3 = Points.FindIndex(p => p.Markers.Contains(3));
+                    int i1 = Points.FindIndex(p => p.Markers.Contains((int)RawPointMarker.Mk1));
+                    int i3 = Points.FindIndex(p => p.Markers.Contains((int)RawPointMarker.Mk3));
                     first = i1 >= 0 ? i1 : first;
                     last = i3 >= 0 ? i3 : last;
                 }
