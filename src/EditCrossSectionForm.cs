@@ -123,7 +123,7 @@ namespace LANNOLOR.CrossSection.Gui
             comboBoxResistanceType.ValueMember = "Key";
             comboBoxResistanceType.DisplayMember = "Value";
             comboBoxResistanceType.DataSource = new TLocalizedEnumConverter<ResistanceFormulation>().GetEnumList(
-                new ResistanceFormulation[5]
+                new ResistanceFormulation[]
                     {
                         ResistanceFormulation.Strickler,
                         ResistanceFormulation.StricklerKN,
@@ -281,7 +281,7 @@ namespace LANNOLOR.CrossSection.Gui
             // property, marker, coordinate and chainage change made by this click.
             using (var trans = Pfs.UndoRedoManager.CreateTransaction("Edit cross section"))
             {
-                ((UndoTransaction) ((object)trans)).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
+                ((UndoTransaction)trans).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
 
                 // The filter is evaluated once here; every step below works on this same list, so
                 // a step cannot change which sections later steps touch.
