@@ -671,8 +671,8 @@ namespace LANNOLOR.CrossSection.Gui
             {
                 // Marker 1 is removed from every point before it is added, so a section holds it
                 // on at most one point.
-                cs.Points.ForEach(p=>p.Markers.Remove(1));
-                cs.Points[0].Markers.Add(1);
+                cs.Points.ForEach(p=>p.Markers.Remove((int)RawPointMarker.Mk1));
+                cs.Points[0].Markers.Add((int)RawPointMarker.Mk1);
             }
             else if (comboBoxMethod.SelectedIndex == 1 || comboBoxMethod.SelectedIndex == 3)
             {
@@ -683,8 +683,8 @@ namespace LANNOLOR.CrossSection.Gui
                 if (pos < 0)
                     return;
                 
-                cs.Points.ForEach(p=>p.Markers.Remove(1));
-                cs.Points[pos].Markers.Add(1);
+                cs.Points.ForEach(p=>p.Markers.Remove((int)RawPointMarker.Mk1));
+                cs.Points[pos].Markers.Add((int)RawPointMarker.Mk1);
             }
         }
 
@@ -719,8 +719,8 @@ namespace LANNOLOR.CrossSection.Gui
                     }
                 }
 
-                cs.Points.ForEach(p => p.Markers.Remove(2));
-                cs.Points[posMinZ].Markers.Add(2);
+                cs.Points.ForEach(p => p.Markers.Remove((int)RawPointMarker.Mk2));
+                cs.Points[posMinZ].Markers.Add((int)RawPointMarker.Mk2);
             }
         }
 
@@ -741,8 +741,8 @@ namespace LANNOLOR.CrossSection.Gui
             // the other side.
             if (comboBoxMethod.SelectedIndex == 0 || comboBoxMethod.SelectedIndex == 2)
             {
-                cs.Points.ForEach(p=>p.Markers.Remove(3));
-                cs.Points[cs.Points.Count - 1].Markers.Add(3);
+                cs.Points.ForEach(p=>p.Markers.Remove((int)RawPointMarker.Mk3));
+                cs.Points[cs.Points.Count - 1].Markers.Add((int)RawPointMarker.Mk3);
             }
             else if (comboBoxMethod.SelectedIndex == 1 || comboBoxMethod.SelectedIndex == 3)
             {
@@ -751,8 +751,8 @@ namespace LANNOLOR.CrossSection.Gui
                 if (pos < 0)
                     return;
                 
-                cs.Points.ForEach(p=>p.Markers.Remove(3));
-                cs.Points[pos].Markers.Add(3);
+                cs.Points.ForEach(p=>p.Markers.Remove((int)RawPointMarker.Mk3));
+                cs.Points[pos].Markers.Add((int)RawPointMarker.Mk3);
             }
         }
 
@@ -778,8 +778,8 @@ namespace LANNOLOR.CrossSection.Gui
                 if (pos < 0)
                     return;
                 
-                cs.Points.ForEach(p=>p.Markers.Remove(4));
-                cs.Points[pos].Markers.Add(4);
+                cs.Points.ForEach(p=>p.Markers.Remove((int)RawPointMarker.Mk4));
+                cs.Points[pos].Markers.Add((int)RawPointMarker.Mk4);
             }
         }
 
@@ -804,8 +804,8 @@ namespace LANNOLOR.CrossSection.Gui
                 if (pos < 0)
                     return;
                 
-                cs.Points.ForEach(p=>p.Markers.Remove(5));
-                cs.Points[pos].Markers.Add(5);
+                cs.Points.ForEach(p=>p.Markers.Remove((int)RawPointMarker.Mk5));
+                cs.Points[pos].Markers.Add((int)RawPointMarker.Mk5);
             }
         }
 
@@ -1201,7 +1201,7 @@ namespace LANNOLOR.CrossSection.Gui
             // unitTextBoxBankThreshold
             // 
             resources.ApplyResources(this.unitTextBoxBankThreshold, "unitTextBoxBankThreshold");
-            this.unitTextBoxBankThreshold.EUMItem = (eumItem)100180;
+            this.unitTextBoxBankThreshold.EUMItem = eumItem.eumIHeight;
             this.unitTextBoxBankThreshold.InvokeValidation = true;
             this.unitTextBoxBankThreshold.Name = "unitTextBoxBankThreshold";
             this.unitTextBoxBankThreshold.Leave += new System.EventHandler(this.unitTextBoxBankThreshold_Leave);
@@ -1364,7 +1364,7 @@ namespace LANNOLOR.CrossSection.Gui
             // unitTextBoxRightHigh
             // 
             resources.ApplyResources(this.unitTextBoxRightHigh, "unitTextBoxRightHigh");
-            this.unitTextBoxRightHigh.EUMItem = (eumItem)100144;
+            this.unitTextBoxRightHigh.EUMItem = eumItem.eumIBedResistance;
             this.unitTextBoxRightHigh.InvokeValidation = true;
             this.unitTextBoxRightHigh.Name = "unitTextBoxRightHigh";
             // 
@@ -1376,7 +1376,7 @@ namespace LANNOLOR.CrossSection.Gui
             // unitTextBoxLow
             // 
             resources.ApplyResources(this.unitTextBoxLow, "unitTextBoxLow");
-            this.unitTextBoxLow.EUMItem = (eumItem)100144;
+            this.unitTextBoxLow.EUMItem = eumItem.eumIBedResistance;
             this.unitTextBoxLow.InvokeValidation = true;
             this.unitTextBoxLow.Name = "unitTextBoxLow";
             // 
@@ -1388,7 +1388,7 @@ namespace LANNOLOR.CrossSection.Gui
             // unitTextBoxLeftHigh
             // 
             resources.ApplyResources(this.unitTextBoxLeftHigh, "unitTextBoxLeftHigh");
-            this.unitTextBoxLeftHigh.EUMItem = (eumItem)100144;
+            this.unitTextBoxLeftHigh.EUMItem = eumItem.eumIBedResistance;
             this.unitTextBoxLeftHigh.InvokeValidation = true;
             this.unitTextBoxLeftHigh.Name = "unitTextBoxLeftHigh";
             // 
@@ -1506,7 +1506,7 @@ namespace LANNOLOR.CrossSection.Gui
             // unitTextBoxDatum
             // 
             resources.ApplyResources(this.unitTextBoxDatum, "unitTextBoxDatum");
-            this.unitTextBoxDatum.EUMItem = (eumItem)100180;
+            this.unitTextBoxDatum.EUMItem = eumItem.eumIHeight;
             this.unitTextBoxDatum.InvokeValidation = true;
             this.unitTextBoxDatum.Name = "unitTextBoxDatum";
             // 
