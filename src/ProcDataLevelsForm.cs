@@ -46,8 +46,7 @@ namespace LANNOLOR.CrossSection.Gui
                 _Levels.Clear();
                 foreach (double level in value)
                 {
-                    double d = (double)level;
-                    _Levels.Add(new UserDefinedLevel(d));
+                    _Levels.Add(new UserDefinedLevel(level));
                 }
             }
         }
@@ -86,11 +85,11 @@ namespace LANNOLOR.CrossSection.Gui
 
         private void gridLevel_CellValueValidating(object sender, MSDataGridViewCellValidatingEventArgs e)
         {
-            double levevl;
+            double level;
             // Rejects text that does not parse as a number. RefreshEdit puts back the cell's
             // stored value, and Cancel keeps the cell in edit.
             if (e.ColumnIndex == colLevel.Index
-                && !double.TryParse(e.FormattedValue.ToString(), out levevl))
+                && !double.TryParse(e.FormattedValue.ToString(), out level))
             {
                 MessageBox.Show(Properties.Resources.ProcDataLevelsForm_Level_Format);
                 gridLevel.RefreshEdit();
