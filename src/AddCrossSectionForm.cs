@@ -66,8 +66,8 @@ namespace LANNOLOR.CrossSection.Gui
                 MessageBox.Show("Please enter the Topo ID", "Missing Topo ID", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
-            double d;
-            if (!double.TryParse(txtChainage.Text, out d))
+            double chainage;
+            if (!double.TryParse(txtChainage.Text, out chainage))
             {
                 MessageBox.Show("Please enter some valid value for chainage", "Value error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 txtChainage.Focus();

@@ -153,8 +153,8 @@ namespace LANNOLOR.CrossSection.Gui
                 MessageBox.Show("Please enter the Topo ID", "Missing Topo ID", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
-            double d;
-            if (txtToChainage.Enabled && !double.TryParse(txtToChainage.Text, out d))
+            double chainage;
+            if (txtToChainage.Enabled && !double.TryParse(txtToChainage.Text, out chainage))
             {
                 MessageBox.Show("Please enter some valid value for chainage", "Value error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 txtToChainage.Focus();

@@ -10,11 +10,11 @@ namespace LANNOLOR.CrossSection.Gui
     {
         public virtual bool Run(Data.CrossSectionObjectList CSCol, params object[] externalParams)
         {
-            using EditCrossSectionForm f = new EditCrossSectionForm();
-            f.Pfs = CSCol;
-            f.Controller = Controller;
+            using EditCrossSectionForm form = new EditCrossSectionForm();
+            form.Pfs = CSCol;
+            form.Controller = Controller;
             // Modal; Run returns true whatever the dialog result.
-            f.ShowDialog();
+            form.ShowDialog();
 
             return true;
         }

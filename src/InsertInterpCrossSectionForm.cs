@@ -65,7 +65,7 @@ namespace LANNOLOR.CrossSection.Gui
 
         public double Chainage
         {
-            get { return txtChainage.GetValue(null); }
+            get { return txtChainage.GetValue(); }
         }
 
         public double LowestChainage
@@ -80,7 +80,7 @@ namespace LANNOLOR.CrossSection.Gui
 
         public double MaxSpacing
         {
-            get { return txtSpacing.GetValue(null); }
+            get { return txtSpacing.GetValue(); }
         }
 
         public List<double> ChainageList
@@ -162,7 +162,7 @@ namespace LANNOLOR.CrossSection.Gui
                 return;
             }
 
-            double d;
+            double value;
             if (radioButtonAddSingle.Checked)
             {
                 if (txtChainage.Text == "")
@@ -170,7 +170,7 @@ namespace LANNOLOR.CrossSection.Gui
                     MessageBox.Show("Please insert the chainage", "Missing chainage", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
-                if (!double.TryParse(txtChainage.Text, out d))
+                if (!double.TryParse(txtChainage.Text, out value))
                 {
                     MessageBox.Show("Please enter some valid value for chainage", "Value error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     txtChainage.Text = "";
@@ -179,7 +179,7 @@ namespace LANNOLOR.CrossSection.Gui
                 }
                 // The range in the message comes from the sorted list, e.g. chainages 100, 250,
                 // 400 accept 100 to 400 inclusive.
-                if (!checkChainage(d))
+                if (!checkChainage(value))
                 {
                     MessageBox.Show(string.Format("Chainage must be in range {0} - {1}", chainageList[0], chainageList[chainageList.Count - 1]), "Chainage error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
@@ -194,7 +194,7 @@ namespace LANNOLOR.CrossSection.Gui
                     MessageBox.Show("Please insert the spacing", "Missing spacing", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
-                if (!double.TryParse(txtSpacing.Text, out d))
+                if (!double.TryParse(txtSpacing.Text, out value))
                 {
                     MessageBox.Show("Please enter some valid value for spacing", "Value error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     txtSpacing.Text = "";
