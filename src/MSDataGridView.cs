@@ -306,9 +306,9 @@ namespace LANNOLOR.CrossSection.Gui
             // a double and a stored 2.0 count as equal and the edit is dropped as unchanged.
             if (newValue != null && oldValue != null)
             {
-                object converted = Convert.ChangeType(newValue, cell.ValueType);
-                object diff = Convert.ChangeType(oldValue, cell.ValueType);
-                if (object.Equals(converted, diff))
+                object convertedNew = Convert.ChangeType(newValue, cell.ValueType);
+                object convertedOld = Convert.ChangeType(oldValue, cell.ValueType);
+                if (object.Equals(convertedNew, convertedOld))
                     return false;
             }
 
@@ -751,14 +751,14 @@ namespace LANNOLOR.CrossSection.Gui
             }
 
             //need units
-            if (columnHasUnit && double.TryParse(e.Value.ToString(), out double convertedValue))
+            if (columnHasUnit && double.TryParse(e.Value.ToString(), out double inputValue))
             {
-                double shownValue = convertedValue;
+                double result = inputValue;
 
                 if (itemUnit.Key != eumItem.eumIItemUndefined)
-                    EUMWrapper.eumConvertFromUserUnit((int)itemUnit.Key, (int)itemUnit.Value, convertedValue, out shownValue);
+                    EUMWrapper.eumConvertFromUserUnit((int)itemUnit.Key, (int)itemUnit.Value, inputValue, out result);
 
-                e.Value = shownValue;
+                e.Value = result;
                 e.ParsingApplied = true;
             }
         }
