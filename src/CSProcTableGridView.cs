@@ -33,7 +33,7 @@ namespace LANNOLOR.CrossSection.Gui
             procDataGridView.AddColumnUnit(colRadius, eumItem.eumIHydraulicRadius);
             procDataGridView.AddColumnUnit(colWidth, eumItem.eumIFlowWidth);
             procDataGridView.AddColumnUnit(colAddStorage, eumItem.eumIFloodedArea);
-            procDataGridView.AddColumnUnit(colResistance, (eumItem)100145);
+            procDataGridView.AddColumnUnit(colResistance, eumItem.eumIResistance);
             procDataGridView.AddColumnUnit(colConveyance, eumItem.eumIConveyance);
             colLevel.DefaultCellStyle.Format = "0.###";
             colFlowArea.DefaultCellStyle.Format = "0.###";

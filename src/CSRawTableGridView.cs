@@ -27,9 +27,9 @@ namespace LANNOLOR.CrossSection.Gui
         public CSRawTableGridView()
         {
             InitializeComponent();
-            rawDataGridView.AddColumnUnit(colX, (eumItem)100181);
+            rawDataGridView.AddColumnUnit(colX, eumItem.eumIHorizontalDistance);
             rawDataGridView.AddColumnUnit(colZ, eumItem.eumIWaterLevel);
-            rawDataGridView.AddColumnUnit(colResistance, (eumItem)100144);
+            rawDataGridView.AddColumnUnit(colResistance, eumItem.eumIBedResistance);
             colX.DefaultCellStyle.Format = "0.###";
             colZ.DefaultCellStyle.Format = "0.###";
             colResistance.DefaultCellStyle.Format = "0.####";
