@@ -50,8 +50,8 @@ namespace LANNOLOR.CrossSection.Gui
         {
             InitializeComponent();
 
-            nEumItemX = 100181;
-            nEumItemY = 100000;
+            nEumItemX = (int)eumItem.eumIHorizontalDistance;
+            nEumItemY = (int)eumItem.eumIWaterLevel;
             string unit;
             int itemUser;
             EUMWrapper.eumGetItemUserUnit(nEumItemY, out itemUser);
@@ -309,13 +309,13 @@ namespace LANNOLOR.CrossSection.Gui
                 currentVertexPoint.Clear();
                 if (current.Points.Count > current.CurrentVertexIndex)
                 {
-                    int itemUser = 1000;
+                    int baseUnit = (int)eumUnit.eumUmeter;
                     double plotValueX, plotValueY;
                     RawPoint pt = current.Points[current.CurrentVertexIndex];
-                    EUMWrapper.eumConvertToUserUnit(nEumItemX, itemUser, pt.X, out plotValueX);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemX, baseUnit, pt.X, out plotValueX);
                     // Plotted elevation is always Z + Datum, the same basis used by the profile
                     // series and by hit testing.
-                    EUMWrapper.eumConvertToUserUnit(nEumItemY, itemUser, pt.Z + current.Datum, out plotValueY);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemY, baseUnit, pt.Z + current.Datum, out plotValueY);
                     currentVertexPoint.Add(plotValueX, plotValueY);
                     currentVertexPoint.Visible = true;
                 }
@@ -337,15 +337,15 @@ namespace LANNOLOR.CrossSection.Gui
         {
             if (cs == null) return false;
 
-            int itemUser = 1000;
+            int baseUnit = (int)eumUnit.eumUmeter;
             double plotValueX, plotValueY;
             string unit;
             int chainageUnit;
             // Chainage uses the first unit of its own item sequence, not the user unit used for X
             // and Z. The title shows it with at most two decimals, for example 1234.5678 becomes
             // "1234.57".
-            EUMWrapper.eumGetItemUnitSeq(100143, 1, out chainageUnit, out unit);
-            EUMWrapper.eumConvertToUserUnit(100143, chainageUnit, cs.Chainage, out plotValueX);
+            EUMWrapper.eumGetItemUnitSeq((int)eumItem.eumIChainage, 1, out chainageUnit, out unit);
+            EUMWrapper.eumConvertToUserUnit((int)eumItem.eumIChainage, chainageUnit, cs.Chainage, out plotValueX);
             // The cross-section ID is left out of the title when it is blank.
             if (String.IsNullOrWhiteSpace(cs.CrossSectionID))
             {
@@ -366,8 +366,8 @@ namespace LANNOLOR.CrossSection.Gui
 
                 foreach (RawPoint yzpt in cs.Points)
                 {
-                    EUMWrapper.eumConvertToUserUnit(nEumItemX, itemUser, yzpt.X, out plotValueX);
-                    EUMWrapper.eumConvertToUserUnit(nEumItemY, itemUser, yzpt.Z + cs.Datum, out plotValueY);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemX, baseUnit, yzpt.X, out plotValueX);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemY, baseUnit, yzpt.Z + cs.Datum, out plotValueY);
                     lineCSSeries.Add(plotValueX, plotValueY);
                     resListSer.Add(plotValueX, yzpt.DistributedResistance);
                 }
@@ -392,20 +392,20 @@ namespace LANNOLOR.CrossSection.Gui
 
                 if (cs.LeftLeveeBank != null)
                 {
-                    EUMWrapper.eumConvertToUserUnit(nEumItemX, itemUser, cs.LeftLeveeBank.X, out plotValueX);
-                    EUMWrapper.eumConvertToUserUnit(nEumItemY, itemUser, cs.LeftLeveeBank.Z + cs.Datum, out plotValueY);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemX, baseUnit, cs.LeftLeveeBank.X, out plotValueX);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemY, baseUnit, cs.LeftLeveeBank.Z + cs.Datum, out plotValueY);
                     edge.Add(plotValueX, plotValueY);
                 }
                 if (cs.LowestPoint != null)
                 {
-                    EUMWrapper.eumConvertToUserUnit(nEumItemX, itemUser, cs.LowestPoint.X, out plotValueX);
-                    EUMWrapper.eumConvertToUserUnit(nEumItemY, itemUser, cs.LowestPoint.Z + cs.Datum, out plotValueY);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemX, baseUnit, cs.LowestPoint.X, out plotValueX);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemY, baseUnit, cs.LowestPoint.Z + cs.Datum, out plotValueY);
                     edge.Add(plotValueX, plotValueY);
                 }
                 if (cs.RightLeveeBank != null)
                 {
-                    EUMWrapper.eumConvertToUserUnit(nEumItemX, itemUser, cs.RightLeveeBank.X, out plotValueX);
-                    EUMWrapper.eumConvertToUserUnit(nEumItemY, itemUser, cs.RightLeveeBank.Z + cs.Datum, out plotValueY);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemX, baseUnit, cs.RightLeveeBank.X, out plotValueX);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemY, baseUnit, cs.RightLeveeBank.Z + cs.Datum, out plotValueY);
                     edge.Add(plotValueX, plotValueY);
                 }
 
@@ -415,14 +415,14 @@ namespace LANNOLOR.CrossSection.Gui
                 RawPoint mk5 = cs.Points.Find(rp => { return rp.Markers.Contains((int)RawPointMarker.Mk5); });
                 if (mk4 != null)
                 {
-                    EUMWrapper.eumConvertToUserUnit(nEumItemX, itemUser, mk4.X, out plotValueX);
-                    EUMWrapper.eumConvertToUserUnit(nEumItemY, itemUser, mk4.Z + cs.Datum, out plotValueY);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemX, baseUnit, mk4.X, out plotValueX);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemY, baseUnit, mk4.Z + cs.Datum, out plotValueY);
                     mk45.Add(plotValueX, plotValueY);
                 }
                 if (mk5 != null)
                 {
-                    EUMWrapper.eumConvertToUserUnit(nEumItemX, itemUser, mk5.X, out plotValueX);
-                    EUMWrapper.eumConvertToUserUnit(nEumItemY, itemUser, mk5.Z + cs.Datum, out plotValueY);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemX, baseUnit, mk5.X, out plotValueX);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemY, baseUnit, mk5.Z + cs.Datum, out plotValueY);
                     mk45.Add(plotValueX, plotValueY);
                 }
 
@@ -444,18 +444,18 @@ namespace LANNOLOR.CrossSection.Gui
                 shapeSeries.Style = ShapeStyles.Rectangle;
                 // The shape is centred on X = 0. A width of 10 gives X0 = -5 and X1 = 5. The
                 // bottom sits at BottomLevel + Datum.
-                EUMWrapper.eumConvertToUserUnit(nEumItemX, itemUser, cs.RectangleWidth / 2, out plotValueX);
+                EUMWrapper.eumConvertToUserUnit(nEumItemX, baseUnit, cs.RectangleWidth / 2, out plotValueX);
                 shapeSeries.X0 = -plotValueX;
-                EUMWrapper.eumConvertToUserUnit(nEumItemY, itemUser, cs.BottomLevel + cs.Datum, out plotValueY);
+                EUMWrapper.eumConvertToUserUnit(nEumItemY, baseUnit, cs.BottomLevel + cs.Datum, out plotValueY);
                 // Probably not sensible when we reflect about the x axis, however we don't for now...
                 shapeSeries.Y0 = plotValueY;
                 shapeSeries.X1 = plotValueX;
-                EUMWrapper.eumConvertToUserUnit(nEumItemY, itemUser, cs.RectangleHeight + cs.BottomLevel + cs.Datum, out plotValueY);
+                EUMWrapper.eumConvertToUserUnit(nEumItemY, baseUnit, cs.RectangleHeight + cs.BottomLevel + cs.Datum, out plotValueY);
                 shapeSeries.Y1 = plotValueY;
                 // The padding for closed shapes is 2 % of the full width and height, converted
                 // separately from the corner values.
-                EUMWrapper.eumConvertToUserUnit(nEumItemX, itemUser, cs.RectangleWidth, out plotValueX);
-                EUMWrapper.eumConvertToUserUnit(nEumItemY, itemUser, cs.RectangleHeight, out plotValueY);
+                EUMWrapper.eumConvertToUserUnit(nEumItemX, baseUnit, cs.RectangleWidth, out plotValueX);
+                EUMWrapper.eumConvertToUserUnit(nEumItemY, baseUnit, cs.RectangleHeight, out plotValueY);
                 rect.X = (float)(shapeSeries.X0 - plotValueX * 0.02);
                 rect.Width = (float)(shapeSeries.X1 + plotValueX * 0.02) - rect.X;
                 rect.Y = (float)(shapeSeries.Y0 - plotValueY * 0.02);
@@ -468,16 +468,16 @@ namespace LANNOLOR.CrossSection.Gui
                 shapeSeries.Style = ShapeStyles.Circle;
                 // The circle is drawn as the ellipse inside the box from -D/2 to D/2 and from
                 // bottom to bottom + D.
-                EUMWrapper.eumConvertToUserUnit(nEumItemX, itemUser, cs.Diameter / 2, out plotValueX);
+                EUMWrapper.eumConvertToUserUnit(nEumItemX, baseUnit, cs.Diameter / 2, out plotValueX);
                 shapeSeries.X0 = -plotValueX;
-                EUMWrapper.eumConvertToUserUnit(nEumItemY, itemUser, cs.BottomLevel + cs.Datum, out plotValueY);
+                EUMWrapper.eumConvertToUserUnit(nEumItemY, baseUnit, cs.BottomLevel + cs.Datum, out plotValueY);
                 // Probably not sensible when we reflect about the x axis, however we don't for now...
                 shapeSeries.Y0 = plotValueY;
                 shapeSeries.X1 = plotValueX;
-                EUMWrapper.eumConvertToUserUnit(nEumItemY, itemUser, cs.Diameter + cs.BottomLevel + cs.Datum, out plotValueY);
+                EUMWrapper.eumConvertToUserUnit(nEumItemY, baseUnit, cs.Diameter + cs.BottomLevel + cs.Datum, out plotValueY);
                 shapeSeries.Y1 = plotValueY;
-                EUMWrapper.eumConvertToUserUnit(nEumItemX, itemUser, cs.Diameter, out plotValueX);
-                EUMWrapper.eumConvertToUserUnit(nEumItemY, itemUser, cs.Diameter, out plotValueY);
+                EUMWrapper.eumConvertToUserUnit(nEumItemX, baseUnit, cs.Diameter, out plotValueX);
+                EUMWrapper.eumConvertToUserUnit(nEumItemY, baseUnit, cs.Diameter, out plotValueY);
                 rect.X = (float)(shapeSeries.X0 - plotValueX * 0.02);
                 rect.Width = (float)(shapeSeries.X1 + plotValueX * 0.02) - rect.X;
 
@@ -493,8 +493,8 @@ namespace LANNOLOR.CrossSection.Gui
 
                 foreach (RawPoint xzpt in cs.Points)
                 {
-                    EUMWrapper.eumConvertToUserUnit(nEumItemX, itemUser, xzpt.X, out plotValueX);
-                    EUMWrapper.eumConvertToUserUnit(nEumItemY, itemUser, xzpt.Z + cs.Datum, out plotValueY);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemX, baseUnit, xzpt.X, out plotValueX);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemY, baseUnit, xzpt.Z + cs.Datum, out plotValueY);
                     trabSer.Add(plotValueX, plotValueY);
                     resListSer.Add(plotValueX, xzpt.DistributedResistance);
                 }
@@ -504,20 +504,20 @@ namespace LANNOLOR.CrossSection.Gui
 
                 if (cs.LeftLeveeBank != null)
                 {
-                    EUMWrapper.eumConvertToUserUnit(nEumItemX, itemUser, cs.LeftLeveeBank.X, out plotValueX);
-                    EUMWrapper.eumConvertToUserUnit(nEumItemY, itemUser, cs.LeftLeveeBank.Z + cs.Datum, out plotValueY);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemX, baseUnit, cs.LeftLeveeBank.X, out plotValueX);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemY, baseUnit, cs.LeftLeveeBank.Z + cs.Datum, out plotValueY);
                     edge.Add(plotValueX, plotValueY);
                 }
                 if (cs.LowestPoint != null)
                 {
-                    EUMWrapper.eumConvertToUserUnit(nEumItemX, itemUser, cs.LowestPoint.X, out plotValueX);
-                    EUMWrapper.eumConvertToUserUnit(nEumItemY, itemUser, cs.LowestPoint.Z + cs.Datum, out plotValueY);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemX, baseUnit, cs.LowestPoint.X, out plotValueX);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemY, baseUnit, cs.LowestPoint.Z + cs.Datum, out plotValueY);
                     edge.Add(plotValueX, plotValueY);
                 }
                 if (cs.RightLeveeBank != null)
                 {
-                    EUMWrapper.eumConvertToUserUnit(nEumItemX, itemUser, cs.RightLeveeBank.X, out plotValueX);
-                    EUMWrapper.eumConvertToUserUnit(nEumItemY, itemUser, cs.RightLeveeBank.Z + cs.Datum, out plotValueY);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemX, baseUnit, cs.RightLeveeBank.X, out plotValueX);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemY, baseUnit, cs.RightLeveeBank.Z + cs.Datum, out plotValueY);
                     edge.Add(plotValueX, plotValueY);
                 }
 
@@ -731,7 +731,7 @@ namespace LANNOLOR.CrossSection.Gui
                         // The insert position is chosen by the data X of the click, in base
                         // units, not by the segment that was hit. The new point goes before the
                         // first existing point with a larger X.
-                        EUMWrapper.eumConvertFromUserUnit(nEumItemX, 1000, tChart1.Axes.Bottom.CalcPosPoint(e.X), out mouseX);
+                        EUMWrapper.eumConvertFromUserUnit(nEumItemX, (int)eumUnit.eumUmeter, tChart1.Axes.Bottom.CalcPosPoint(e.X), out mouseX);
                         int index = current.Points.FindIndex(p => { return p.X > mouseX; });
                         // Index 0 or -1 means the click lies left of every point or right of every
                         // point, so nothing is inserted there. A new point always gets a
@@ -880,16 +880,16 @@ namespace LANNOLOR.CrossSection.Gui
                 {
                     // The preview is plotted at Z + Datum, the same elevation basis as the profile
                     // series, in user units.
-                    EUMWrapper.eumConvertToUserUnit(nEumItemX, 1000, prev.X, out double prevX);
-                    EUMWrapper.eumConvertToUserUnit(nEumItemY, 1000, prev.Z + current.Datum, out double prevZ);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemX, (int)eumUnit.eumUmeter, prev.X, out double prevX);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemY, (int)eumUnit.eumUmeter, prev.Z + current.Datum, out double prevZ);
                     movingCrossSectionLine.Add(prevX, prevZ);
                     movingCrossSectionLine.Add(tChart1.Axes.Bottom.CalcPosPoint(e.X), tChart1.Axes.Left.CalcPosPoint(e.Y));
                 }
                 if (next != null)
                 {
                     movingCrossSectionLine.Add(tChart1.Axes.Bottom.CalcPosPoint(e.X), tChart1.Axes.Left.CalcPosPoint(e.Y));
-                    EUMWrapper.eumConvertToUserUnit(nEumItemX, 1000, next.X, out double nextX);
-                    EUMWrapper.eumConvertToUserUnit(nEumItemY, 1000, next.Z + current.Datum, out double nextZ);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemX, (int)eumUnit.eumUmeter, next.X, out double nextX);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemY, (int)eumUnit.eumUmeter, next.Z + current.Datum, out double nextZ);
                     movingCrossSectionLine.Add(nextX, nextZ);
                 }
                 movingCrossSectionLine.Visible = true;
@@ -915,8 +915,8 @@ namespace LANNOLOR.CrossSection.Gui
 
                     // The dropped position, in user units, is written in base units. Z is stored
                     // relative to the datum, so the datum is subtracted again.
-                    EUMWrapper.eumConvertFromUserUnit(nEumItemX, 1000, tChart1.Axes.Bottom.CalcPosPoint(e.X), out double x);
-                    EUMWrapper.eumConvertFromUserUnit(nEumItemY, 1000, tChart1.Axes.Left.CalcPosPoint(e.Y), out double z);
+                    EUMWrapper.eumConvertFromUserUnit(nEumItemX, (int)eumUnit.eumUmeter, tChart1.Axes.Bottom.CalcPosPoint(e.X), out double x);
+                    EUMWrapper.eumConvertFromUserUnit(nEumItemY, (int)eumUnit.eumUmeter, tChart1.Axes.Left.CalcPosPoint(e.Y), out double z);
                     current.Points[currentMovingVertex].X = x;
                     current.Points[currentMovingVertex].Z = z - current.Datum;
 
@@ -968,12 +968,12 @@ namespace LANNOLOR.CrossSection.Gui
 
         /// <summary>
         /// The pixel position of a raw point, at Z + Datum: the axes are in user units, the raw
-        /// data in base units (1000, m).
+        /// data in base units (eumUmeter).
         /// </summary>
         private Point PixelOf(RawPoint point)
         {
-            EUMWrapper.eumConvertToUserUnit(nEumItemX, 1000, point.X, out double x);
-            EUMWrapper.eumConvertToUserUnit(nEumItemY, 1000, point.Z + current.Datum, out double z);
+            EUMWrapper.eumConvertToUserUnit(nEumItemX, (int)eumUnit.eumUmeter, point.X, out double x);
+            EUMWrapper.eumConvertToUserUnit(nEumItemY, (int)eumUnit.eumUmeter, point.Z + current.Datum, out double z);
             return new Point(tChart1.Axes.Bottom.CalcXPosValue(x), tChart1.Axes.Left.CalcYPosValue(z));
         }
 
