@@ -29,7 +29,7 @@ namespace LANNOLOR.CrossSection.Gui
         /// Indexed by comboBoxType.SelectedIndex, so the order must match the combo items: Area,
         /// Radius, Width, Additional storage, Resistance, Conveyance.
         /// </summary>
-        eumItem[] XAxisItem = new eumItem[]{eumItem.eumIFlowArea, eumItem.eumIHydraulicRadius, eumItem.eumIFlowWidth, eumItem.eumIFloodedArea, (eumItem)100145, eumItem.eumIConveyance};
+        eumItem[] XAxisItem = new eumItem[]{eumItem.eumIFlowArea, eumItem.eumIHydraulicRadius, eumItem.eumIFlowWidth, eumItem.eumIFloodedArea, eumItem.eumIResistance, eumItem.eumIConveyance};
         int nEumItemY;
         #endregion
 
@@ -177,9 +177,9 @@ namespace LANNOLOR.CrossSection.Gui
                     double x, y;
                    
                     eumItem eumx = XAxisItem[comboBoxType.SelectedIndex];
-                    // The level is converted from unit id 1000 into the user unit, the same
+                    // The level is converted from metres into the user unit, the same
                     // conversion the plotted lines use, so the marker sits on them.
-                    EUMWrapper.eumConvertToUserUnit(nEumItemY, 1000, p.Y, out y);
+                    EUMWrapper.eumConvertToUserUnit(nEumItemY, (int)eumUnit.eumUmeter, p.Y, out y);
                                        
                     // The x value is converted from the base unit of the selected item, matching
                     // displayDataForCurrentCrossSection.
@@ -194,16 +194,14 @@ namespace LANNOLOR.CrossSection.Gui
         /// Adds one line for the section and returns its padded data box through rect in user
         /// units.
         /// </summary>
-        private void displayDataForCurrentCrossSection(CrossSectionObject pfs, bool history, ref RectangleF rect)
+        private void displayDataForCurrentCrossSection(CrossSectionObject cs, bool history, ref RectangleF rect)
         {
             Line line = CreateLine(history);
 
-            foreach (ProcessedDataItem item in pfs.ProcessedData)
+            foreach (ProcessedDataItem item in cs.ProcessedData)
             {
-                double x = item.Level;
-
                 double y_userUnit;
-                EUMWrapper.eumConvertToUserUnit(nEumItemY, 1000, x, out y_userUnit);
+                EUMWrapper.eumConvertToUserUnit(nEumItemY, (int)eumUnit.eumUmeter, item.Level, out y_userUnit);
 
                 double flow = 0.0;
                 switch (comboBoxType.SelectedIndex)
