@@ -112,9 +112,9 @@ namespace LANNOLOR.CrossSection.Gui
             {
                 return;
             }
-            using (var _ = Pfs.UndoRedoManager.CreateTransaction("Edit cross section"))
+            using (var transaction = Pfs.UndoRedoManager.CreateTransaction("Edit cross section"))
             {
-                ((LANNOLOR.UndoRedoManager.UndoTransaction)_).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
+                ((LANNOLOR.UndoRedoManager.UndoTransaction)transaction).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
 
                 dataNavigator1.Enabled = copyPasteDataGridView1.Enabled = current.ApplyCoordinates = checkBoxApply.Checked;
                 btnAction.Enabled = !current.ApplyCoordinates;
@@ -237,9 +237,9 @@ namespace LANNOLOR.CrossSection.Gui
             {
                 return;
             }
-            using (var _ = Pfs.UndoRedoManager.CreateTransaction("Create cross section geometry"))
+            using (var transaction = Pfs.UndoRedoManager.CreateTransaction("Create cross section geometry"))
             {
-                ((LANNOLOR.UndoRedoManager.UndoTransaction)_).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
+                ((LANNOLOR.UndoRedoManager.UndoTransaction)transaction).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
 
                 current.Outer.CreateCoordinatePointsFromShape();
                 DisplayDataForCurrentCrossSection(current);
@@ -334,9 +334,9 @@ namespace LANNOLOR.CrossSection.Gui
             // new segment starts at zero length.
             if (e.Button.ImageIndex == 6) //Append
             {
-                using (var _ = Pfs.UndoRedoManager.CreateTransaction("Add cross section geometry"))
+                using (var transaction = Pfs.UndoRedoManager.CreateTransaction("Add cross section geometry"))
                 {
-                    ((LANNOLOR.UndoRedoManager.UndoTransaction)_).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
+                    ((LANNOLOR.UndoRedoManager.UndoTransaction)transaction).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
 
                     CoordinatePoint last = current.Coordinates[current.Coordinates.Count - 1];
                     CoordinatePoint newcp = new CoordinatePoint(Pfs.UndoRedoManager)
@@ -363,9 +363,9 @@ namespace LANNOLOR.CrossSection.Gui
             }
             else if (e.Button.ButtonType == NavigatorButtonType.Remove)
             {
-                using (var _ = Pfs.UndoRedoManager.CreateTransaction("Remove cross section geometry"))
+                using (var transaction = Pfs.UndoRedoManager.CreateTransaction("Remove cross section geometry"))
                 {
-                    ((LANNOLOR.UndoRedoManager.UndoTransaction)_).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
+                    ((LANNOLOR.UndoRedoManager.UndoTransaction)transaction).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
 
                     DeleteRow();
                     e.Handled = true;
@@ -433,9 +433,9 @@ namespace LANNOLOR.CrossSection.Gui
             switch (e.KeyCode)
             {
                 case Keys.Delete:
-                    using (var _ = Pfs.UndoRedoManager.CreateTransaction("Remove cross section geometry"))
+                    using (var transaction = Pfs.UndoRedoManager.CreateTransaction("Remove cross section geometry"))
                     {
-                        ((LANNOLOR.UndoRedoManager.UndoTransaction)_).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
+                        ((LANNOLOR.UndoRedoManager.UndoTransaction)transaction).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
 
                         DeleteRow();
                         e.Handled = true;
@@ -452,9 +452,9 @@ namespace LANNOLOR.CrossSection.Gui
                     break;
 
                 case Keys.Insert:
-                    using (var _ = Pfs.UndoRedoManager.CreateTransaction("Add cross section geometry"))
+                    using (var transaction = Pfs.UndoRedoManager.CreateTransaction("Add cross section geometry"))
                     {
-                        ((LANNOLOR.UndoRedoManager.UndoTransaction)_).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
+                        ((LANNOLOR.UndoRedoManager.UndoTransaction)transaction).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
 
                         InsertRow();
                         e.Handled = true;
