@@ -140,8 +140,7 @@ namespace LANNOLOR.CrossSection.Gui
 		{
 			using (var transaction = Pfs.UndoRedoManager.CreateTransaction("Calculate processed data of all cross sections"))
 			{
-				var t = transaction as UndoTransaction;
-				t.TransactionEnd += new EventHandler<UndoEventArgs<string>>(Pfs.OnUndoTransactionEnded_External);
+				(transaction as UndoTransaction).TransactionEnd += new EventHandler<UndoEventArgs<string>>(Pfs.OnUndoTransactionEnded_External);
 				foreach (CrossSectionObject crossSection in Pfs)
 				{
 					if(crossSection.AllowRecalculation)
@@ -159,8 +158,7 @@ namespace LANNOLOR.CrossSection.Gui
 		{
 			using (var transaction = Pfs.UndoRedoManager.CreateTransaction("Calculate processed data of selected cross section"))
 			{
-				var t = transaction as UndoTransaction;
-				t.TransactionEnd += new EventHandler<UndoEventArgs<string>>(Pfs.OnUndoTransactionEnded_External);
+				(transaction as UndoTransaction).TransactionEnd += new EventHandler<UndoEventArgs<string>>(Pfs.OnUndoTransactionEnded_External);
 				foreach (CrossSectionObject crossSection in Pfs)
 				{
 					if (crossSection.AllowRecalculation && crossSection.IsSelected)
@@ -178,8 +176,7 @@ namespace LANNOLOR.CrossSection.Gui
 		{
 			using(var transaction = Pfs.UndoRedoManager.CreateTransaction("Edit draw history"))
 			{
-				var t = transaction as UndoTransaction;
-				t.TransactionEnd += new EventHandler<UndoEventArgs<string>>(Pfs.OnUndoTransactionEnded_External);
+				(transaction as UndoTransaction).TransactionEnd += new EventHandler<UndoEventArgs<string>>(Pfs.OnUndoTransactionEnded_External);
 				Pfs.DrawHistory = checkBoxDrawHistory.Checked;
 				Pfs.PushTransactionEndNotification("Transaction");
 			}
@@ -205,8 +202,7 @@ namespace LANNOLOR.CrossSection.Gui
 			{
 				try
 				{
-	                var t = transaction as UndoTransaction;
-	                t.TransactionEnd += new EventHandler<UndoEventArgs<string>>(Pfs.OnUndoTransactionEnded_External);
+	                (transaction as UndoTransaction).TransactionEnd += new EventHandler<UndoEventArgs<string>>(Pfs.OnUndoTransactionEnded_External);
 				    Pfs.FilePath = filename;
 					Pfs.LoadFromFile();
 				    if (Controller.CalcShapes!=null)
