@@ -79,7 +79,7 @@ namespace LANNOLOR.CrossSection.Gui
             IntPtr ret = SendMessage(Process.GetCurrentProcess().MainWindowHandle, MMIKEZeroResultFolderID, buffer, IntPtr.Zero);
             // Length stays 256 after the padding, so this test passes whenever the return is zero.
             // An unanswered message also returns zero and yields the padding itself.
-            if (ret == (IntPtr)0 && buffer.Length > 0)
+            if (ret == IntPtr.Zero && buffer.Length > 0)
             {
                 strFolder = buffer.ToString();
                 return true;
