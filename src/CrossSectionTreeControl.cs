@@ -105,13 +105,10 @@ namespace LANNOLOR.CrossSection.Gui
             {
                 if (e.Node.Tag != null && e.Node.Tag.GetType() == typeof(ChainageNode))
                 {
-                    // These are fixed item and unit codes passed to the unit conversion. The
-                    // chainage is shown converted and rounded to two decimals.
-                    const int chainageItem = 100143;
-                    const int meterUnit = 1000;
+                    // The chainage is shown converted and rounded to two decimals.
                     ChainageNode cn = (ChainageNode)e.Node.Tag;
                     double val;
-                    LANNOLOR.Generic.MikeZero.EUMWrapper.eumConvertToUserUnit(chainageItem, meterUnit, cn.Chainage, out val);
+                    LANNOLOR.Generic.MikeZero.EUMWrapper.eumConvertToUserUnit((int)LANNOLOR.Generic.MikeZero.eumItem.eumIChainage, (int)LANNOLOR.Generic.MikeZero.eumUnit.eumUmeter, cn.Chainage, out val);
                     e.CellText = val.ToString("0.##");
                     // A cross section with any validation messages is drawn in red.
                     e.Appearance.ForeColor = cn.Pfs.Validate().Count > 0 ? Color.Red : Color.Black;
