@@ -695,12 +695,12 @@ namespace LANNOLOR.CrossSection.Gui
 
                     // The topo node is saved and the walk moves to PrevNode before the topo may be
                     // deleted.
-                    TreeListNode currentNode2 = node;
+                    TreeListNode topoTreeNode = node;
                     node = node.PrevNode;
                     if (topo.ChainageList.Count == 0)
                     {
                         branch.TopoList.Remove(topo);
-                        treeList1.DeleteNode(currentNode2);
+                        treeList1.DeleteNode(topoTreeNode);
                     }
                 }
 
@@ -1149,10 +1149,10 @@ namespace LANNOLOR.CrossSection.Gui
                 var csos = Pfs.FindAll(cs => cs.BranchName == dia.Branch && cs.TopoID == dia.TopoID);
                 // Interpolated sections are left out of the interpolation data, so new profiles
                 // are always built from measured sections only.
-                foreach (var i in csos)
+                foreach (var cso in csos)
                 {
-                    if (!i.Interpolated)
-                        data.Add(i.M1D_CrossSection);
+                    if (!cso.Interpolated)
+                        data.Add(cso.M1D_CrossSection);
                 }
 
                 var tempChainageList = new List<double>();
@@ -1189,9 +1189,9 @@ namespace LANNOLOR.CrossSection.Gui
                     // These lookups use exact floating-point equality with the neighbour's
                     // location chainage. Both values come from the same objects, so they are
                     // expected to match exactly.
-                    CrossSectionObject cnCso = csos.Find(cso => cso.Chainage == ((LANNOLOR.Mike1D.Generic.Location)xsBef.Location).Chainage);
-                    CrossSectionObject anCso = csos.Find(cso => cso.Chainage == ((LANNOLOR.Mike1D.Generic.Location)xsAft.Location).Chainage);
-                    if (!CheckMarkers(cnCso.Points, anCso.Points))
+                    CrossSectionObject csoBef = csos.Find(cso => cso.Chainage == ((LANNOLOR.Mike1D.Generic.Location)xsBef.Location).Chainage);
+                    CrossSectionObject csoAft = csos.Find(cso => cso.Chainage == ((LANNOLOR.Mike1D.Generic.Location)xsAft.Location).Chainage);
+                    if (!CheckMarkers(csoBef.Points, csoAft.Points))
                     {
                         MessageBox.Show(string.Format("Marks do not match in profiles for interpolation between {0} and {1} in {2}, {3}.", ((LANNOLOR.Mike1D.Generic.Location)((LANNOLOR.Mike1D.CrossSectionModule.CrossSectionLocated)xsBef).Location).Chainage, ((LANNOLOR.Mike1D.Generic.Location)((LANNOLOR.Mike1D.CrossSectionModule.CrossSectionLocated)xsAft).Location).Chainage, dia.Branch, dia.TopoID), "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         return;
@@ -1268,11 +1268,10 @@ namespace LANNOLOR.CrossSection.Gui
                 // message.
                 foreach (var ch in tempChainageList)
                 {
-                    double db = (double)ch;
-                    var pfs1 = data.GetCrossSection(new LANNOLOR.Mike1D.Generic.Location(dia.Branch, db), dia.TopoID);
-                    if (pfs1 != null)
+                    var xs = data.GetCrossSection(new LANNOLOR.Mike1D.Generic.Location(dia.Branch, ch), dia.TopoID);
+                    if (xs != null)
                     {
-                        var newPfs = new CrossSectionObject(pfs1, Pfs.UndoRedoManager);
+                        var newPfs = new CrossSectionObject(xs, Pfs.UndoRedoManager);
                         Pfs.Add(newPfs);
                         Pfs.CurrentObjectID = newPfs.ObjectID;
                         CalcShape(newPfs);
@@ -1283,7 +1282,7 @@ namespace LANNOLOR.CrossSection.Gui
                         // This assumes the branch and topo nodes already exist. They do, because
                         // the dialog works inside a topo that holds at least the anchor sections.
                         TopoNode topoNode = branchNode.TopoList.Find(n => n.TopoID == dia.TopoID);
-                        var chainageNode = new ChainageNode { Chainage = db, Pfs = newPfs, Parent = topoNode };
+                        var chainageNode = new ChainageNode { Chainage = ch, Pfs = newPfs, Parent = topoNode };
                         topoNode.ChainageList.Add(chainageNode);
                         topoNode.ChainageList.Sort();
                         int chainageIndex = topoNode.ChainageList.IndexOf(chainageNode);
@@ -1313,16 +1312,16 @@ namespace LANNOLOR.CrossSection.Gui
         /// </summary>
         private bool CheckMarkers(RawPointList rpl1, RawPointList rpl2)
         {
-            List<int> intList = new List<int>();
+            List<int> foundMarkers = new List<int>();
             foreach (var p1 in rpl1)
             {
                 // On the first miss the method returns false straight away. Markers that are found
                 // are recorded for the reverse check.
-                foreach (int m in p1.Markers.FindAll(m => (int)m < 6).ConvertAll(m => (int)m))
+                foreach (int m in p1.Markers.FindAll(m => m < 6))
                 {
                     if (rpl2.Exists(p => p.Markers.Contains(m)))
                     {
-                        intList.Add(m);
+                        foundMarkers.Add(m);
                     }
                     else
                     {
@@ -1334,9 +1333,9 @@ namespace LANNOLOR.CrossSection.Gui
             // The reverse pass rejects markers that appear only on the second profile.
             foreach (var p2 in rpl2)
             {
-                foreach (int m in p2.Markers.FindAll(m => (int)m < 6).ConvertAll(m => (int)m))
+                foreach (int m in p2.Markers.FindAll(m => m < 6))
                 {
-                    if (!intList.Contains(m))
+                    if (!foundMarkers.Contains(m))
                     {
                         return false;
                     }
