@@ -246,9 +246,9 @@ namespace LANNOLOR.CrossSection.Gui
                     return;
                 }
 
-                using (var _ = Pfs.UndoRedoManager.CreateTransaction("Edit cross section processed data levels"))
+                using (var transaction = Pfs.UndoRedoManager.CreateTransaction("Edit cross section processed data levels"))
                 {
-                    ((LANNOLOR.UndoRedoManager.UndoTransaction)_).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
+                    ((LANNOLOR.UndoRedoManager.UndoTransaction)transaction).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
 
                     current.UserLevels = dia.Levels.OrderBy(l => l).ToList();
                     current.SelectionMethod = ProcessingOption.UserDefinedLevels;

@@ -242,9 +242,9 @@ namespace LANNOLOR.CrossSection.Gui
         /// </summary>
         private void EditInTransaction(string name, Action edit)
         {
-            using (var _ = Pfs.UndoRedoManager.CreateTransaction(name))
+            using (var transaction = Pfs.UndoRedoManager.CreateTransaction(name))
             {
-                ((LANNOLOR.UndoRedoManager.UndoTransaction)_).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
+                ((LANNOLOR.UndoRedoManager.UndoTransaction)transaction).TransactionEnd += Pfs.OnUndoTransactionEnded_External;
                 edit();
                 FinishEdit();
             }

@@ -428,7 +428,7 @@ namespace LANNOLOR.CrossSection.Gui
         /// Delete and Insert repeat the navigator actions, each in its own undo transaction. Other
         /// keys pass through unhandled.
         /// </summary>
-        private void _dataGridView_KeyDown(object sender, KeyEventArgs e)
+        private void copyPasteDataGridView1_KeyDown(object sender, KeyEventArgs e)
         {
             switch (e.KeyCode)
             {
@@ -577,7 +577,7 @@ namespace LANNOLOR.CrossSection.Gui
             this.copyPasteDataGridView1.PasteCancel += new System.EventHandler(this.copyPasteDataGridView1_PasteCancel);
             this.copyPasteDataGridView1.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.copyPasteDataGridView1_DataError);
             this.copyPasteDataGridView1.RowsAdded += new System.Windows.Forms.DataGridViewRowsAddedEventHandler(this.copyPasteDataGridView1_RowsAdded);
-            this.copyPasteDataGridView1.KeyDown += new System.Windows.Forms.KeyEventHandler(this._dataGridView_KeyDown);
+            this.copyPasteDataGridView1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.copyPasteDataGridView1_KeyDown);
             // 
             // xDataGridViewTextBoxColumn
             // 

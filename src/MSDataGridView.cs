@@ -482,8 +482,8 @@ namespace LANNOLOR.CrossSection.Gui
         {
             // WParam holds the virtual key code, and the modifier state is read now, so Ctrl+C and
             // Ctrl+V are caught even while a child editing control has focus; on key down only.
-            KeyEventArgs pdata = new KeyEventArgs((Keys)(int)m.WParam | ModifierKeys);
-            if (m.Msg == WM_KEYDOWN && pdata.Control && (pdata.KeyCode == Keys.C || pdata.KeyCode == Keys.V) && _Helper.ProcessKeys(pdata))
+            KeyEventArgs keyArgs = new KeyEventArgs((Keys)(int)m.WParam | ModifierKeys);
+            if (m.Msg == WM_KEYDOWN && keyArgs.Control && (keyArgs.KeyCode == Keys.C || keyArgs.KeyCode == Keys.V) && _Helper.ProcessKeys(keyArgs))
                 return true;
 
             return base.ProcessKeyPreview(ref m);
@@ -497,11 +497,11 @@ namespace LANNOLOR.CrossSection.Gui
         /// </summary>
         protected override bool ProcessKeyEventArgs(ref Message m)
         {
-            KeyEventArgs pdata = new KeyEventArgs((Keys)(int)m.WParam | ModifierKeys);
-            if (_IsMono && (pdata.KeyCode == Keys.C || pdata.KeyCode == Keys.V))
+            KeyEventArgs keyArgs = new KeyEventArgs((Keys)(int)m.WParam | ModifierKeys);
+            if (_IsMono && (keyArgs.KeyCode == Keys.C || keyArgs.KeyCode == Keys.V))
             {
                 // The key up of C or V, which can come after Ctrl is released, is dropped too.
-                if (m.Msg == WM_KEYUP || (m.Msg == WM_KEYDOWN && pdata.Control && _Helper.ProcessKeys(pdata)))
+                if (m.Msg == WM_KEYUP || (m.Msg == WM_KEYDOWN && keyArgs.Control && _Helper.ProcessKeys(keyArgs)))
                     return true;
             }
 
