@@ -130,7 +130,6 @@ namespace LANNOLOR.CrossSection.Gui
 
         public string GetDockingLayout()
         {
-            var encoding = new System.Text.UTF8Encoding(false);
             var tempFileName = System.IO.Path.GetTempFileName();
             mHydroDockManager1.SaveLayoutToXml(tempFileName);
             var layout = System.IO.File.ReadAllText(tempFileName);

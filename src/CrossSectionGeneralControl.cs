@@ -46,13 +46,13 @@ namespace LANNOLOR.CrossSection.Gui
 		#region Properties
 
 		/// <summary>
-		/// Gets or Sets chainages
+		/// Gets or sets the cross sections
 		/// </summary>
 		[Browsable(false), Bindable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public CrossSectionObjectList Pfs { get; set; }
 
 		/// <summary>
-		/// Gets or sets m_Controller
+		/// Gets or sets the controller
 		/// </summary>
 		[Browsable(false), Bindable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public CrossSectionController Controller { get; set; }

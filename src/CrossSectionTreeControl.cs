@@ -1288,7 +1288,6 @@ namespace LANNOLOR.CrossSection.Gui
                         int chainageIndex = topoNode.ChainageList.IndexOf(chainageNode);
 
                         treeList1.BeginUnboundLoad();
-                        TreeListNode tNode = treeList1.FindNode(n => n.Tag == topoNode);
                         // The node is appended at the end and then moved to its sorted position.
                         // This keeps the tree order matching ChainageList order, which is sorted
                         // by chainage.
