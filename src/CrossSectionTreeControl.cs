@@ -945,7 +945,8 @@ namespace LANNOLOR.CrossSection.Gui
             if (dia.SelectXnsType == SelectXnsType.Selected)
                 chainageNodes.RemoveAll(cn => !cn.Pfs.IsSelected);
 
-            if (chainageNodes.Exists(cn => Pfs.Exists(v => !(move && chainageNodes.Exists(m => m.Pfs == v)) && v.BranchName == dia.ToBranch
+            var staying = Pfs.FindAll(v => !move || !chainageNodes.Exists(cn => cn.Pfs == v));
+            if (chainageNodes.Exists(cn => staying.Exists(v => v.BranchName == dia.ToBranch
                 && v.TopoID == (node.Level == 0 ? cn.Pfs.TopoID : dia.ToTopoID) && Math.Abs(v.Chainage - cn.Pfs.Chainage) < 0.00001)))
             {
                 MessageBox.Show(Resources.CrossSectionTreeControl_InsertCrossSection);

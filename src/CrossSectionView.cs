@@ -880,16 +880,14 @@ namespace LANNOLOR.CrossSection.Gui
                 {
                     // The preview is plotted at Z + Datum, the same elevation basis as the profile
                     // series, in user units.
-                    EUMWrapper.eumConvertToUserUnit(nEumItemX, (int)eumUnit.eumUmeter, prev.X, out double prevX);
-                    EUMWrapper.eumConvertToUserUnit(nEumItemY, (int)eumUnit.eumUmeter, prev.Z + current.Datum, out double prevZ);
+                    var (prevX, prevZ) = UserUnitOf(prev);
                     movingCrossSectionLine.Add(prevX, prevZ);
                     movingCrossSectionLine.Add(tChart1.Axes.Bottom.CalcPosPoint(e.X), tChart1.Axes.Left.CalcPosPoint(e.Y));
                 }
                 if (next != null)
                 {
                     movingCrossSectionLine.Add(tChart1.Axes.Bottom.CalcPosPoint(e.X), tChart1.Axes.Left.CalcPosPoint(e.Y));
-                    EUMWrapper.eumConvertToUserUnit(nEumItemX, (int)eumUnit.eumUmeter, next.X, out double nextX);
-                    EUMWrapper.eumConvertToUserUnit(nEumItemY, (int)eumUnit.eumUmeter, next.Z + current.Datum, out double nextZ);
+                    var (nextX, nextZ) = UserUnitOf(next);
                     movingCrossSectionLine.Add(nextX, nextZ);
                 }
                 movingCrossSectionLine.Visible = true;
@@ -967,13 +965,22 @@ namespace LANNOLOR.CrossSection.Gui
         }
 
         /// <summary>
-        /// The pixel position of a raw point, at Z + Datum: the axes are in user units, the raw
+        /// The plotted position of a raw point, at Z + Datum: the axes are in user units, the raw
         /// data in base units (eumUmeter).
         /// </summary>
-        private Point PixelOf(RawPoint point)
+        private (double X, double Z) UserUnitOf(RawPoint point)
         {
             EUMWrapper.eumConvertToUserUnit(nEumItemX, (int)eumUnit.eumUmeter, point.X, out double x);
             EUMWrapper.eumConvertToUserUnit(nEumItemY, (int)eumUnit.eumUmeter, point.Z + current.Datum, out double z);
+            return (x, z);
+        }
+
+        /// <summary>
+        /// The pixel position of a raw point on the user-unit axes.
+        /// </summary>
+        private Point PixelOf(RawPoint point)
+        {
+            var (x, z) = UserUnitOf(point);
             return new Point(tChart1.Axes.Bottom.CalcXPosValue(x), tChart1.Axes.Left.CalcYPosValue(z));
         }
 

@@ -146,9 +146,9 @@ namespace LANNOLOR.CrossSection.Data
         /// <summary>
         /// Ends an open transaction and undoes it at once, so what it changed is taken back and
         /// the undo stack is as before it; the redo stack is then emptied, so Redo can't replay
-        /// it. The notification makes even an empty transaction reach the undo stack, so the undo takes
-        /// back this one and no earlier. Does nothing when the transaction is null, and sets it to
-        /// null.
+        /// it. The notification makes even an empty transaction reach the undo stack, so the undo
+        /// takes back this one and no earlier. Does nothing when the transaction is null, and sets
+        /// it to null.
         /// </summary>
         public void CancelTransaction(ref IDisposable transaction)
         {
